@@ -1,0 +1,236 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Attack routine with one pattern: rows aimed relative to the angle toward the player, first
+/// sweeping one way and then back.
+/// </summary>
+public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
+{
+
+    Enemy enemyEnemy;
+
+    Spaceship enemySpaceship;
+
+    /// <summary>
+    /// Both components are taken from the same object. Shot must run after Start.
+    /// </summary>
+    void Start()
+    {
+        this.enemyEnemy = this.GetComponent<Enemy>();
+        this.enemySpaceship = this.GetComponent<Spaceship>();
+    }
+
+    /// <summary>
+    /// 敵の弾幕生成用関数
+    /// </summary>
+    /// <param name="shotFrom">撃ち出す場所</param>
+    /// <param name="flame">弾幕発生の順序に使用するフレーム数</param>
+    /// <param name="jiki">アイカ</param>
+    /// <param name="type">撃つ弾幕の型。この敵には0か1の2パターンが存在する</param>
+    /// <param name="phase">発生時点のフェーズ。0～2が存在</param>
+    public int Shot(int flame, int type, int phase, GameObject shotFrom, GameObject jiki)
+    {
+        // Only type 0 is accepted. Any other value throws.
+        if (type == 0)
+        {
+            flame = this.ShotA(flame, phase, shotFrom, jiki);
+        }
+        else
+        {
+            throw new Exception($"[{this.GetType().FullName}.{System.Reflection.MethodInfo.GetCurrentMethod().Name}] typeが不正です type={type}");
+        }
+
+        return flame;
+    }
+
+    /// <summary>
+    /// 弾幕Aを計算・生成する
+    /// </summary>
+    /// <param name="shotFrom">撃ち出す場所</param>
+    /// <param name="jiki">アイカの情報</param>
+    private int ShotA(int flame, int phase, GameObject shotFrom, GameObject jiki)
+    {
+        int kiyohimiTohoIndexSimMed;
+        float addAngle;
+        int blockLineMin;
+        int createdPositionMax;
+        int createdD;
+        int createdGapdAngle;
+        float depthIndexPlusMin;
+        float afterMaxXMin;
+        int kiyohimiTohoIndexIndexProgressTypeNameList;
+
+        // フェーズごと
+        if (phase == 0)
+        {
+            kiyohimiTohoIndexIndexProgressTypeNameList = 3;
+            blockLineMin = 4;
+            afterMaxXMin = 70f;
+            kiyohimiTohoIndexSimMed = 3;
+            createdPositionMax = 20;
+            addAngle = 1.5f;
+            createdGapdAngle = 15;
+            createdD = 20;
+            depthIndexPlusMin = 100;
+        }
+        else if (phase == 1)
+        {
+            kiyohimiTohoIndexIndexProgressTypeNameList = 4;
+            blockLineMin = 5;
+            afterMaxXMin = 60f;
+            kiyohimiTohoIndexSimMed = 2;
+            createdPositionMax = 20;
+            addAngle = 2.5f;
+            createdGapdAngle = 23;
+            createdD = 20;
+            depthIndexPlusMin = 180;
+        }
+        else
+        {
+            kiyohimiTohoIndexIndexProgressTypeNameList = 5;
+            blockLineMin = 9;
+            afterMaxXMin = 40f;
+            kiyohimiTohoIndexSimMed = 1;
+            createdPositionMax = 12;
+            addAngle = 4.5f;
+            createdGapdAngle = 13;
+            createdD = 10;
+            depthIndexPlusMin = 100;
+        }
+        // Per-step growth of the size, chosen so that index createdGapdAngle reaches
+        // depthIndexPlusMin. In phase 0 the step is (100-20)/15 ≈ 5.33, giving sizes from 20 up to
+        // 100.
+        float flameShotFactionPlusD = (depthIndexPlusMin - createdD) / createdGapdAngle;
+        {
+            // 弾幕
+            float toJikiKakudo = Manager.GetInstance().GetGameobjectToGameobjectKakudo(this.gameObject, jiki);
+
+
+            // Each row fires sizes rising and then falling, then the aim turns by
+            // createdPositionMax degrees. One row in phase 0 takes 30 shots * 3 frames = 90
+            // frames.
+            for (int i = 0; i < kiyohimiTohoIndexIndexProgressTypeNameList; i++)
+            {
+                for (int j = 0; j < createdGapdAngle; j++)
+                {
+                    this.enemyEnemy.FlameShotNWay_StartCoroutine(
+                        flame,
+                        imageInadeDirectionJikihi: 720,
+                        sumha: 4,
+                        indexColumn: 1000 - j,
+                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        1f,
+                        shotFrom: this.gameObject,
+                        null,
+                        toJikiKakudo,
+                        null,
+                        new(0f, 0f, 0f),
+                        0f,
+                        0,
+                        nankai_awase: 30,
+                        imageInadeDirectionJikihiAngle: addAngle,
+                        asiPlus: blockLineMin,
+                        kakudo: afterMaxXMin,
+                        1,
+                        30);
+                    flame += kiyohimiTohoIndexSimMed;
+                }
+                // The descending half starts at index createdGapdAngle and stops at 1, so the
+                // smallest size, index 0, is fired only in the rising half.
+                for (int j = createdGapdAngle; j > 0; j--)
+                {
+                    this.enemyEnemy.FlameShotNWay_StartCoroutine(
+                        flame,
+                        imageInadeDirectionJikihi: 720,
+                        sumha: 4,
+                        indexColumn: 500 + j,
+                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        1f,
+                        shotFrom: this.gameObject,
+                        null,
+                        toJikiKakudo,
+                        null,
+                        new(0f, 0f, 0f),
+                        0f,
+                        0,
+                        nankai_awase: 30,
+                        imageInadeDirectionJikihiAngle: addAngle,
+                        asiPlus: blockLineMin,
+                        kakudo: afterMaxXMin,
+                        1,
+                        30);
+                    flame += kiyohimiTohoIndexSimMed;
+                }
+                toJikiKakudo = toJikiKakudo - createdPositionMax;
+            }
+
+            // Phase 2 skips this pause, so its reverse sweep follows immediately.
+            if (phase == 0 || phase == 1)
+            {
+                flame += 50;
+            }
+
+            // After the loop the aim has turned by count*createdPositionMax. Adding back twice the
+            // step starts the reverse sweep two steps back from where the first sweep ended, not
+            // at the original aim. In phase 0 that is -60+40 = -20 degrees from the player
+            // direction.
+            toJikiKakudo = toJikiKakudo + createdPositionMax * 2;
+
+            for (int i = 0; i < kiyohimiTohoIndexIndexProgressTypeNameList; i++)
+            {
+                for (int j = 0; j < createdGapdAngle; j++)
+                {
+                    this.enemyEnemy.FlameShotNWay_StartCoroutine(
+                        flame, imageInadeDirectionJikihi: 710,
+                        sumha: 5,
+                        indexColumn: (1000 - j),
+                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        1f,
+                        shotFrom: this.gameObject,
+                        null,
+                        toJikiKakudo,
+                        null,
+                        new(0f, 0f, 0f),
+                        0f,
+                        0,
+                        nankai_awase: 30,
+                        imageInadeDirectionJikihiAngle: addAngle,
+                        asiPlus: blockLineMin,
+                        kakudo: afterMaxXMin,
+                        1,
+                        30);
+                    flame += kiyohimiTohoIndexSimMed;
+                }
+                for (int j = createdGapdAngle; j > 0; j--)
+                {
+                    this.enemyEnemy.FlameShotNWay_StartCoroutine(
+                        flame,
+                        imageInadeDirectionJikihi: 710,
+                        sumha: 5,
+                        indexColumn: (500 + j),
+                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        1f,
+                        shotFrom: this.gameObject,
+                        null,
+                        toJikiKakudo,
+                        null,
+                        new(0f, 0f, 0f),
+                        0f,
+                        0,
+                        nankai_awase: 30,
+                        imageInadeDirectionJikihiAngle: addAngle,
+                        asiPlus: blockLineMin,
+                        kakudo: afterMaxXMin,
+                        1,
+                        30);
+                    flame += kiyohimiTohoIndexSimMed;
+                }
+                // The reverse sweep turns the other way by the same step.
+                toJikiKakudo = toJikiKakudo + createdPositionMax;
+            }
+
+        }
+        return flame;
+    }
+}
