@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using Common;
 
 /// <summary>
 /// ゲームの管理を行います

@@ -87,6 +87,12 @@ public class Manager : MonoBehaviour
     private string logFileName;
     private string gamenName = "[関数]";
 
+    /// <summary>ログレベル（OutputLog2に渡す。3以下が出力される）</summary>
+    public enum Log { all = 1 }
+
+    /// <summary>ゲーム進行ログのレベル</summary>
+    public enum LogLevel { Gameplay = 1 }
+
     /// <summary>
     /// Order matters: the server log must be found before the first OutputLog2, and UI objects
     /// before the title is shown.

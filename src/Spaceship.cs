@@ -1233,7 +1233,7 @@ public class Spaceship : MonoBehaviour
     public void ShotNWay(int bulletSyurui, int bulletIro, int bulletOrder, System.Nullable<Vector3> localScale, float iryoku,
         GameObject shotFromObj, System.Nullable<Vector3> shotFromHensa, System.Nullable<float> shotKakudo,
         GameObject shotToObj, System.Nullable<Vector3> shotToHensaPos, System.Nullable<float> shotToHensaKakudo, 
-        int stopFlame, int reachMaxSpeedFlame, float speed, int wayKazu, float wayHirosa, System.Nullable<int> rensya, System.Nullable<int> delay)
+        int stopFlame, int reachMaxSpeedFlame, float speed, int wayKazu, float wayHirosa, System.Nullable<int> rensya = null, System.Nullable<int> delay = null)
     {
 
         if (wayKazu <= 0)
