@@ -30,6 +30,9 @@ namespace UnityEngine
             return list;
         }
 
+        /// <summary>The scene's root objects, in creation order.</summary>
+        public static GameObject[] Roots() => SceneObjects().FindAll(go => go.transform.parent == null).ToArray();
+
         /// <summary>Empties the scene and the engine's state (a new launch in the same process).</summary>
         public static void Reset()
         {
