@@ -64,7 +64,7 @@ public class EnemyBody : MonoBehaviour
             //HPを削る無敵時間でないなら、削る
             if(enemyComponent.mutekiJikan < 0.0f)
             {
-                enemyComponent.hp = enemyComponent.hp - playerBulletBullet2.power;
+                enemyComponent.hp = enemyComponent.hp - (int)playerBulletBullet2.iryoku;
             }
 
             // Clamped so hp is never left negative after a hit.

@@ -59,7 +59,7 @@ public class EnemyHontai : MonoBehaviour
             //HPを削る
             if(enemyComponent.mutekiJikan < 0.0f)
             {
-                enemyComponent.hp = enemyComponent.hp - playerBulletBullet2.power;
+                enemyComponent.hp = enemyComponent.hp - (int)playerBulletBullet2.iryoku;
             }
 
             // hp never goes below 0, so the <= 0 check below means exactly 0.

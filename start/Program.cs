@@ -51,6 +51,7 @@ namespace Start
         {
             this.output = output;
             Engine.Reset();
+            Application.Output = output;
             PlayerPrefs.FilePath = options.PrefsPath;
             UnityEngine.Random.InitState(options.Seed);
             Scene.Build(options);

@@ -296,7 +296,9 @@ namespace UnityEngine
         /// <summary>Ends the start after this frame.</summary>
         public static void Quit() { Engine.QuitRequested = true; }
         /// <summary>No browser here: the URL is printed.</summary>
-        public static void OpenURL(string url) { Console.Out.WriteLine("OpenURL " + url); }
+        public static void OpenURL(string url) { Output.WriteLine("OpenURL " + url); }
+        /// <summary>Where OpenURL prints (the start's output).</summary>
+        public static System.IO.TextWriter Output { get; set; } = Console.Out;
     }
 
     public static class Cursor
@@ -359,7 +361,7 @@ namespace UnityEngine
                 string val = kv.Value is float f ? f.ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
                 sb.Append(type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(val)).Append('\n');
             }
-            File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+            File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
         }
     }
 }
