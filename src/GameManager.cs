@@ -37,6 +37,9 @@ public class GameManager : MonoBehaviour
     /// <summary>UI_Warning</summary>
     private UI_Warning UI_WarningComponent;
 
+    /// <summary>UI_CutIn</summary>
+    private UI_CutIn UI_CutInComponent;
+
     /// <summary>UI_UpperScoreScene</summary>
     private GameObject UI_UpperScore;
 
@@ -146,6 +149,8 @@ public class GameManager : MonoBehaviour
         UI_UpperScore = GameObject.Find("UI_UpperScore");
         UI_UpperScoreComponent = UI_UpperScore.GetComponent<UI_UpperScore>();
 
+        UI_CutInComponent = GameObject.Find("UI_CutIn").GetComponent<UI_CutIn>();
+
         Score = GameObject.Find("Score");
         ScoreComponent = Score.GetComponent<Score>();
 
@@ -166,6 +171,7 @@ public class GameManager : MonoBehaviour
                 AbortGame();
                 AudioManager.GetInstance().StopAll();
                 UIComponent.ActiveMenu();
+                UI_CutInComponent.CutInNakattaKotoNiSuru(CUT_IN_NAKATTA_KOTO_NI_SURU_SCROLL_FLAME);
             }
 
             //ゲームリトライ

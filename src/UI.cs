@@ -37,6 +37,9 @@ public class UI : MonoBehaviour
     private GameObject UI_Option;
     private UI_Option UI_OptionComponent;
 
+    private GameObject UI_ScoreBoard;
+    private UI_ScoreBoard UI_ScoreBoardComponent;
+
     //予備キャンバス
     private GameObject UI_Empty;
 
@@ -164,6 +167,12 @@ public class UI : MonoBehaviour
         UI_OptionComponent = UI_Option.GetComponent<UI_Option>();
         UI_OptionComponent.FindObject();
 
+        UI_ScoreBoard = GameObject.Find("UI_ScoreBoard");
+        UI_ScoreBoardComponent = UI_ScoreBoard.GetComponent<UI_ScoreBoard>();
+        UI_ScoreBoardComponent.FindObject();
+
+        GameObject.Find("UI_CutIn").GetComponent<UI_CutIn>().FindObject();
+
         UI_Empty = GameObject.Find("UI_Empty");
 
         gameManager = GameObject.Find("GameManager");
@@ -290,6 +299,7 @@ public class UI : MonoBehaviour
         UI_UpperScore.SetActive(false);
         UI_InputPlayerName.SetActive(false);
         UI_Option.SetActive(false);
+        UI_ScoreBoard.SetActive(false);
         UI_Empty.SetActive(false);
         Cursor.visible = false;
     }
@@ -305,6 +315,7 @@ public class UI : MonoBehaviour
         UI_UpperScore.SetActive(false);
         UI_InputPlayerName.SetActive(false);
         UI_Option.SetActive(false);
+        UI_ScoreBoard.SetActive(false);
         UI_Empty.SetActive(false);
 
         UI_Title.SetActive(true);
@@ -369,6 +380,14 @@ public class UI : MonoBehaviour
     }
 
     //OPTIONをアクティブにしてコンポーネントにアクセスしてメソッドを呼び出す
+    public void ActiveScoreBoard()
+    {
+        SetActiveFalseAllUi();
+        UI_ScoreBoard.SetActive(true);
+        UI_ScoreBoardComponent.SetHighScores();
+        UI_ScoreBoardComponent.SetInitialFocus();
+    }
+
     public void ActiveOption()
     {
         SetActiveFalseAllUi();

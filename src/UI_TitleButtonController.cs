@@ -140,6 +140,7 @@ public class UI_TitleButtonController : UI_BaseButtonController
 	public void Button2Click()
     {
         ma.OutputLog2(1,gamenName + "ローカルハイスコアボタン");
+        UIComponent.ActiveScoreBoard();
     }
 
 	public void Button3Click()

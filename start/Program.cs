@@ -129,7 +129,10 @@ namespace Start
             output.Flush();
         }
 
-        /// <summary>Every active root canvas and the text of every active Text under it.</summary>
+        /// <summary>Half the width of the screen (1280 x 720, centred): a text further out is off screen.</summary>
+        const float HalfWidth = 640f;
+
+        /// <summary>Every active root canvas that shows text, and the text of every active Text on screen under it.</summary>
         public static Dictionary<string, string> Screen()
         {
             var screen = new Dictionary<string, string>();
@@ -137,8 +140,8 @@ namespace Start
             {
                 var sb = new StringBuilder();
                 foreach (Text t in c.GetComponentsInChildren<Text>())
-                    if (t.enabled && t.text != "") sb.Append("  ").Append(t.name).Append(": ").Append(t.text.Replace("\r\n", " | ").Replace("\n", " | ")).Append('\n');
-                screen[c.name] = sb.ToString();
+                    if (t.enabled && t.text != "" && Math.Abs(t.transform.position.x) <= HalfWidth) sb.Append("  ").Append(t.name).Append(": ").Append(t.text.Replace("\r\n", " | ").Replace("\n", " | ")).Append('\n');
+                if (sb.Length > 0) screen[c.name] = sb.ToString();
             }
             return screen;
         }

@@ -146,9 +146,9 @@ namespace Start
                 GameObject blink = Sprite("Blink");
                 blink.AddComponent<EnemyBlink>();
                 // Hits count on the body and on the current collision part (normal, then broken).
-                Collision(body, typeof(EnemyHontai), boss, damage, 0.5f);
-                GameObject normal = Collision(Go("NormalCollision", boss.transform), typeof(EnemyBody), boss, damage, 0.9f);
-                GameObject broken = Collision(Go("BreakCollision", boss.transform), typeof(EnemyBody), boss, damage, 0.7f);
+                Collision(body, typeof(EnemyHontai), boss, damage, 1.0f, 0.6f);
+                GameObject normal = Collision(Go("NormalCollision", boss.transform), typeof(EnemyBody), boss, damage, 1.6f, 0.7f);
+                GameObject broken = Collision(Go("BreakCollision", boss.transform), typeof(EnemyBody), boss, damage, 1.4f, 0.6f);
                 broken.SetActive(false);
 
                 Set(e, "body", body);
@@ -169,10 +169,10 @@ namespace Start
             }
 
             /// <summary>A hit part on layer Enemy: EnemyBody or EnemyHontai with a box collider of that half size.</summary>
-            static GameObject Collision(GameObject go, Type script, GameObject boss, GameObject damage, float half)
+            static GameObject Collision(GameObject go, Type script, GameObject boss, GameObject damage, float halfX, float halfY)
             {
                 go.layer = LayerMask.NameToLayer("Enemy");
-                go.AddComponent<BoxCollider2D>().size = new Vector2(2 * half, 2 * half);
+                go.AddComponent<BoxCollider2D>().size = new Vector2(2 * halfX, 2 * halfY);
                 Component c = go.AddComponent(script);
                 Set(c, "enemy", boss);
                 Set(c, "damage", damage);

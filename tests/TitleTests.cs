@@ -112,3 +112,23 @@ public class TitleTests
         Assert.Contains("UI_Title", game.Screen);
     }
 }
+
+public class ScoreBoardTests
+{
+    [Fact]
+    public void LocalRecordsListTheSavedStageAndDashes()
+    {
+        string prefs = Launch.NewPrefs();
+        File.WriteAllText(prefs, "f\tLBT_Score_000_010_0001_Time\t95.5\ni\tLBT_Score_000_010_0001_Bombed\t2\ns\tLBT_Score_000_010_0001_Name\tAlice\n");
+        var game = new Launch(prefs);
+        string shown = game.Run("1 S");
+        Assert.Contains("UI_ScoreBoard", game.Screen);
+        Assert.Contains("Time: 95.500", shown);
+        Assert.Contains("PlayerName: Alice", shown);
+        Assert.Equal("-", GameObject.Find("UI_ScoreBoardGame02").transform.Find("Time").GetComponent<Text>().text);
+        Assert.Contains("OpenURL", game.Run("1 S"));
+        game.Run("1 Escape");
+        Assert.Contains("UI_Title", game.Screen);
+        Assert.DoesNotContain("UI_ScoreBoard", game.Screen);
+    }
+}
