@@ -21,3 +21,49 @@ public class RulesTests
         Assert.Throws<Exception>(() => ma.RanadomHankei(Vector2.zero, 1f, 1f, 0f, 0f, 1f));
     }
 }
+
+/// <summary>The score rules, on the Score of the start's scene.</summary>
+public class ScoreRulesTests
+{
+    [Fact]
+    public void OnlyAPositivePenaltyCountsAHit()
+    {
+        new Launch(Launch.NewPrefs());
+        Score score = Score.GetInstance();
+        score.Initialize();
+        score.AddTime(10);
+        score.AddTime(0);
+        Assert.Equal(1, score.GetBombed());
+        Assert.Equal(10f, score.GetPenaltyTime());
+        Assert.Equal(10f, score.GetTime());
+    }
+
+    [Fact]
+    public void LocalSaveKeepsTheBetterTimeAndFillsAnEmptySlot()
+    {
+        string prefs = Launch.NewPrefs();
+        System.IO.File.WriteAllText(prefs, "f\tLBT_Score_000_010_0001_Time\t100\n");
+        new Launch(prefs);
+        Score score = Score.GetInstance();
+        UI.GetInstance().GameNo = "0001";
+        score.Initialize();
+        score.AddTime(120);
+        score.LocalSave();
+        Assert.False(score.IsHiScore);
+        Assert.Equal(100f, PlayerPrefs.GetFloat("LBT_Score_000_010_0001_Time"));
+
+        score.Initialize();
+        score.AddTime(80);
+        score.LocalSave();
+        Assert.True(score.IsHiScore);
+        Assert.Equal(80f, score.GetLocalHightScore2Time(1));
+        Assert.Equal(1, PlayerPrefs.GetInt("LBT_Score_000_010_0001_Bombed"));
+
+        UI.GetInstance().GameNo = "0002";
+        score.Initialize();
+        score.AddTime(500);
+        score.LocalSave();
+        Assert.True(score.IsHiScore);
+        Assert.Equal(500f, PlayerPrefs.GetFloat("LBT_Score_000_010_0002_Time"));
+    }
+}
