@@ -45,7 +45,7 @@ namespace Start
                 foreach (FieldInfo f in BulletFields()) enemyBullets[f.Name] = Bullet(f.Name, false);
                 gm.playerPrefab = Player(explosion);
                 var games = new GameObject[Slots.Length];
-                for (int i = 0; i < Slots.Length; i++) games[i] = Stage(Slots[i].game, Slots[i].shot, i == 2, explosion, enemyBullets);
+                for (int i = 0; i < Slots.Length; i++) games[i] = Stage(Slots[i].game, Slots[i].shot, Slots[i].game == typeof(Game001_2), explosion, enemyBullets);
                 Set(gm, "game", games);
                 Engine.BuildingPrefab = false;
             }
@@ -154,8 +154,6 @@ namespace Start
                 Set(e, "body", body);
                 Set(e, "damage", damage);
                 Set(e, "blink", blink);
-                Set(e, "translucentBody", body);
-                Set(e, "translucentBlink", blink);
                 Set(e, "normalCollijon", normal);
                 Set(e, "breakCollijon", broken);
                 Set(e, "breakDamage", new Sprite { name = "breakDamage" });
@@ -164,7 +162,6 @@ namespace Start
                 e.enemyChildrenRigitBody2D = new Rigidbody2D[0];
                 e.enemyChildrenDamage = new GameObject[0];
                 e.explosionOne = e.explosionEnd = explosion;
-                e.level = 1;
                 return boss;
             }
 

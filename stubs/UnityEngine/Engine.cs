@@ -81,15 +81,17 @@ namespace UnityEngine
                 if (child.gameObject.activeSelf) ActiveChanged(child.gameObject, nowActive);
         }
 
-        /// <summary>Runs one frame: physics, Start, Update, coroutines, LateUpdate, end of frame, destruction.</summary>
+        /// <summary>Runs one frame: Start, physics, Update, coroutines, LateUpdate, end of frame, destruction.</summary>
         public static void Frame()
         {
             Time.Advance();
             Input.Advance();
-            Physics2D.Step();
             List<Behaviour> behaviours = ActiveBehaviours();
+            // As in Unity's frame order, Start comes before the physics step, so a script activated
+            // last frame has run Start before its first trigger message.
             foreach (Behaviour b in behaviours)
                 if (b is MonoBehaviour mb && !mb.started && mb.awoken && Alive(mb)) { mb.started = true; mb.Invoke("Start", null); }
+            Physics2D.Step();
             foreach (Behaviour b in behaviours)
             {
                 if (!Alive(b)) continue;

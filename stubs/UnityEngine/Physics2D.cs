@@ -10,7 +10,17 @@ namespace UnityEngine
 
     public class Rigidbody2D : Component
     {
-        public Vector2 velocity;
+        Vector2 v;
+        /// <summary>As in Unity, a NaN or infinite velocity is refused with an error and the old one kept.</summary>
+        public Vector2 velocity
+        {
+            get => v;
+            set
+            {
+                if (float.IsFinite(value.x) && float.IsFinite(value.y)) v = value;
+                else Debug.LogError("Rigidbody2D.velocity assign attempt for '" + gameObject.name + "' is not valid. Input velocity is { " + value.x + ", " + value.y + " }.");
+            }
+        }
         public float angularVelocity;
         public float gravityScale;
         public bool isKinematic;
