@@ -104,11 +104,11 @@ namespace UnityEngine
                     if (c is Collider2D col && col.enabled && !c.destroyed) colliders.Add(col);
                 }
             }
-            var byLayer = new Dictionary<int, List<Collider2D>>();
+            var byLayer = new Dictionary<int, List<Shape>>();
             foreach (Collider2D c in colliders)
             {
-                if (!byLayer.TryGetValue(c.gameObject.layer, out var l)) byLayer[c.gameObject.layer] = l = new List<Collider2D>();
-                l.Add(c);
+                if (!byLayer.TryGetValue(c.gameObject.layer, out var l)) byLayer[c.gameObject.layer] = l = new List<Shape>();
+                l.Add(new Shape(c));
             }
             var now = new List<(Collider2D, Collider2D)>();
             var layers = new List<int>(byLayer.Keys);
@@ -117,13 +117,13 @@ namespace UnityEngine
                 for (int j = i; j < layers.Count; j++)
                 {
                     if (GetIgnoreLayerCollision(layers[i], layers[j])) continue;
-                    List<Collider2D> a = byLayer[layers[i]], b = byLayer[layers[j]];
+                    List<Shape> a = byLayer[layers[i]], b = byLayer[layers[j]];
                     for (int x = 0; x < a.Count; x++)
                         for (int y = i == j ? x + 1 : 0; y < b.Count; y++)
                         {
-                            Rigidbody2D ra = a[x].attachedRigidbody, rb = b[y].attachedRigidbody;
-                            if ((ra == null && rb == null) || (ra != null && ra == rb)) continue;
-                            if (Overlap(a[x], b[y])) now.Add(Order(a[x], b[y]));
+                            Rigidbody2D ra = a[x].body, rb = b[y].body;
+                            if ((ra is null && rb is null) || (ra is not null && ReferenceEquals(ra, rb))) continue;
+                            if (Overlap(a[x], b[y])) now.Add(Order(a[x].collider, b[y].collider));
                         }
                 }
             var nowSet = new HashSet<(Collider2D, Collider2D)>(now);
@@ -162,37 +162,48 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb && !mb.destroyed) mb.Invoke(message, other);
         }
 
-        /// <summary>Separating-axis test between two oriented boxes, or a circle and a box, or two circles.</summary>
-        static bool Overlap(Collider2D a, Collider2D b)
+        /// <summary>A collider's world shape for this step: centre, axes, half extents, and whether it is a circle.</summary>
+        readonly struct Shape
         {
-            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
+            public readonly Collider2D collider;
+            public readonly Rigidbody2D body;
+            public readonly Vector2 center, right, up, half;
+            public readonly bool circle;
+            public Shape(Collider2D c)
             {
-                float r = ca.WorldRadius + cb.WorldRadius;
-                return (a.Center - b.Center).sqrMagnitude <= r * r;
+                collider = c;
+                body = c.attachedRigidbody;
+                center = c.Center;
+                Quaternion r = c.transform.rotation;
+                right = r * Vector3.right; up = r * Vector3.up;
+                half = c.HalfExtents;
+                circle = c is CircleCollider2D;
             }
-            if (a is CircleCollider2D) return CircleBox((CircleCollider2D)a, b);
-            if (b is CircleCollider2D) return CircleBox((CircleCollider2D)b, a);
-            Vector2[] axes = { Axis(a, Vector3.right), Axis(a, Vector3.up), Axis(b, Vector3.right), Axis(b, Vector3.up) };
-            foreach (Vector2 axis in axes)
+        }
+
+        /// <summary>Separating-axis test between two oriented boxes, or a circle and a box, or two circles.</summary>
+        static bool Overlap(in Shape a, in Shape b)
+        {
+            if (a.circle && b.circle)
             {
-                float d = Math.Abs(Dot(b.Center - a.Center, axis));
-                if (d > Radius(a, axis) + Radius(b, axis)) return false;
+                float r = a.half.x + b.half.x;
+                return (a.center - b.center).sqrMagnitude <= r * r;
             }
+            if (a.circle) return CircleBox(a, b);
+            if (b.circle) return CircleBox(b, a);
+            Vector2 d = b.center - a.center;
+            foreach (Vector2 axis in new[] { a.right, a.up, b.right, b.up })
+                if (Math.Abs(Dot(d, axis)) > Radius(a, axis) + Radius(b, axis)) return false;
             return true;
         }
-        static Vector2 Axis(Collider2D c, Vector3 v) => c.transform.rotation * v;
         static float Dot(Vector2 a, Vector2 b) => a.x * b.x + a.y * b.y;
-        static float Radius(Collider2D c, Vector2 axis)
+        static float Radius(in Shape c, Vector2 axis) => c.half.x * Math.Abs(Dot(c.right, axis)) + c.half.y * Math.Abs(Dot(c.up, axis));
+        static bool CircleBox(in Shape c, in Shape box)
         {
-            Vector2 h = c.HalfExtents;
-            return h.x * Math.Abs(Dot(Axis(c, Vector3.right), axis)) + h.y * Math.Abs(Dot(Axis(c, Vector3.up), axis));
-        }
-        static bool CircleBox(CircleCollider2D c, Collider2D box)
-        {
-            Vector2 d = c.Center - box.Center, h = box.HalfExtents;
-            float lx = Dot(d, Axis(box, Vector3.right)), ly = Dot(d, Axis(box, Vector3.up));
+            Vector2 d = c.center - box.center, h = box.half;
+            float lx = Dot(d, box.right), ly = Dot(d, box.up);
             float nx = Math.Clamp(lx, -h.x, h.x), ny = Math.Clamp(ly, -h.y, h.y);
-            float r = c.WorldRadius;
+            float r = c.half.x;
             return (lx - nx) * (lx - nx) + (ly - ny) * (ly - ny) <= r * r;
         }
     }
