@@ -32,6 +32,25 @@ public sealed class Launch
     }
 
     public string Screen => string.Join("\n", Session.Screen().Keys);
+
+    /// <summary>Repeats a line until that canvas shows (at most max times); returns all that was printed.</summary>
+    public string RunUntil(string canvas, string line, int max = 60)
+    {
+        string printed = "";
+        for (int i = 0; i < max && !Session.Screen().ContainsKey(canvas); i++) printed += Run(line);
+        Assert.True(Session.Screen().ContainsKey(canvas), canvas + " never showed");
+        return printed;
+    }
+
+    /// <summary>Starts a slot the way the stage select does, and waits for the boss to be in place.</summary>
+    public static void StartSlot(Launch game, int slot)
+    {
+        UI.GetInstance().GameNo = slot.ToString("0000");
+        UI.GetInstance().GameStart();
+        game.Run("400");
+    }
+
+    public static Enemy Boss => GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<Enemy>();
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;
     public static GameObject Selected => UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject;
