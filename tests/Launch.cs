@@ -13,9 +13,9 @@ public sealed class Launch
     readonly StringWriter output = new StringWriter();
     int read;
 
-    public Launch(string prefs, string server = null, bool serverLog = false, bool localLog = false)
+    public Launch(string prefs, string server = null, bool serverLog = false, bool localLog = false, bool console = true)
     {
-        var options = new Options { PrefsPath = prefs, ServerUrl = server ?? "http://127.0.0.1:" + GameServer.Server.FreePort(), ServerLog = serverLog, LocalLog = localLog };
+        var options = new Options { PrefsPath = prefs, ServerUrl = server ?? "http://127.0.0.1:" + GameServer.Server.FreePort(), ServerLog = serverLog, LocalLog = localLog, Console = console };
         Session = new Session(options, output);
     }
 

@@ -27,6 +27,31 @@ public class ServerTests
     }
 
     [Fact]
+    public void ANewRecordIsPostedAndTheResultSaysSo()
+    {
+        using Server server = StartServer("notice", out string store);
+        var game = new Launch(Launch.NewPrefs(), server.BaseUrl);
+        game.Run("5", "1 N", "TYPE Alice", "1 Return", "1 G", "1 Return", "400");
+        Launch.Boss.hp = 1;
+        string result = game.RunUntil("UI_GameOver", "300 Z");
+        Assert.Contains("スコアをサーバーに送信しました", result);
+        string stored = File.ReadAllText(store);
+        Assert.Contains("\"kind\":\"score\"", stored);
+        Assert.Contains("\"player_name\":\"Alice\"", stored);
+        Assert.Contains("\"enemy_id\":\"1\"", stored);
+        Assert.Contains("\"score_time\":\"" + Score.GetInstance().GetTime().ToString("######0.000") + "\"", stored);
+        foreach (string field in new[] { "client_version", "difficulty_id", "score_bomberd", "play_date" }) Assert.Contains("\"" + field + "\"", stored);
+
+        // A slower clear is no new record: nothing more is posted and the result says nothing of it.
+        game.Run("1 R", "400");
+        Launch.Boss.hp = 1;
+        game.Run("3000");
+        string again = game.RunUntil("UI_GameOver", "300 Z");
+        Assert.DoesNotContain("スコアをサーバーに送信", again);
+        Assert.Single(File.ReadAllLines(store), l => l.Contains("\"kind\":\"score\""));
+    }
+
+    [Fact]
     public void LogLinesGoToTheServerAndTheDaysFile()
     {
         using Server server = StartServer("notice", out string store);
@@ -45,5 +70,22 @@ public class ServerTests
             Assert.Contains("プレイヤー名を入力をキャンセル", File.ReadAllText(file));
         }
         finally { Directory.SetCurrentDirectory(before); }
+    }
+
+    [Fact]
+    public void ConsoleOutputFollowsItsFlag()
+    {
+        TextWriter stderr = Console.Error;
+        try
+        {
+            foreach (bool on in new[] { true, false })
+            {
+                var captured = new StringWriter();
+                Console.SetError(captured);
+                new Launch(Launch.NewPrefs(), console: on).Run("1 N", "1 Escape");
+                Assert.Equal(on, captured.ToString().Contains("[プレイヤー名入力]プレイヤー名を入力をキャンセル"));
+            }
+        }
+        finally { Console.SetError(stderr); }
     }
 }
