@@ -17,6 +17,7 @@ public class StageTests
         Assert.Contains("UI_UpperScore", game.Screen);
         int hp = GameManager.GetInstance().GetEnemyHp();
         Assert.InRange(hp, 1, GameManager.GetInstance().GetInitialEnemyHp() - 1);
+        Assert.InRange(Launch.Get<Slider>("UI_UpperScoreHpBar").value, 1f, 999f);
         Assert.True(Score.GetInstance().GetTime() > 0);
 
         string result = game.RunUntil("UI_GameOver", "300 Z", 40);

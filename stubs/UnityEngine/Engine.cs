@@ -234,7 +234,7 @@ namespace UnityEngine
                 if (k == typeof(Transform)) break;
                 foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    bool serialized = k.Assembly == engine || (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField));
+                    bool serialized = k.Assembly == engine || (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute))) || f.IsDefined(typeof(SerializeField));
                     if (!serialized || f.IsInitOnly && k.Assembly != engine) continue;
                     f.SetValue(to, Remap(f.GetValue(from), map));
                 }
