@@ -10,7 +10,7 @@ public class Explosion : MonoBehaviour
         AudioManager.GetInstance().PlaySeExplosion();
     }
     /// <summary>
-    /// Unity animation events call methods by name; this is never called here.
+    /// Unity animation events call methods by name; the explosion animation calls this when it ends.
     /// </summary>
     void OnAnimationFinish()
     {
