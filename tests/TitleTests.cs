@@ -1,3 +1,4 @@
+using System.Linq;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -130,5 +131,35 @@ public class ScoreBoardTests
         game.Run("1 Escape");
         Assert.Contains("UI_Title", game.Screen);
         Assert.DoesNotContain("UI_ScoreBoard", game.Screen);
+    }
+}
+
+public class MenuPanelTests
+{
+    static Transform Panel(int n)
+    {
+        foreach (GameObject go in GameObject.FindGameObjectsWithTag("UI_MenuBalloonPanel"))
+            if (go.transform.parent.Find("UI_MenuButton/LevelText").GetComponent<Text>().text == n.ToString()) return go.transform.parent;
+        return null;
+    }
+    static string Stars(int n) => string.Concat(new[] { 1, 2, 3 }.Select(i => Panel(n).Find("UI_MenuButton/Star" + i + "Text").GetComponent<Text>().text));
+
+    [Fact]
+    public void StarsRecordsDimmingAndHiddenPanelsFollowTheSavedTimes()
+    {
+        string prefs = Launch.NewPrefs();
+        // Stage 1: 120 s without a hit; stage 2: 200 s with 3 hits; stage 3 never cleared.
+        File.WriteAllText(prefs, "f\tLBT_Score_000_010_0001_Time\t120\nf\tLBT_Score_000_010_0002_Time\t200\ni\tLBT_Score_000_010_0002_Bombed\t3\n");
+        var game = new Launch(prefs);
+        game.Run("1 G");
+        Assert.Equal("★★★", Stars(1));
+        Assert.Equal("★☆☆", Stars(2));
+        Assert.Equal("☆☆☆", Stars(3));
+        Assert.Equal("200.000秒", Panel(2).Find("BalloonPanel/TimeScoreText").GetComponent<Text>().text);
+        Assert.Equal("3回", Panel(2).Find("BalloonPanel/BomberdScoreText").GetComponent<Text>().text);
+        Assert.True(Panel(3).Find("UI_MenuButton").GetComponent<Button>().interactable);
+        Assert.False(Panel(4).Find("UI_MenuButton").GetComponent<Button>().interactable);
+        Assert.Equal(0.19607843f, Panel(4).Find("UI_MenuButton").GetComponent<Image>().color.a, 5);
+        Assert.Null(Panel(5));
     }
 }
