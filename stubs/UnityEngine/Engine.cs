@@ -184,10 +184,8 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             root.transform.position = position;
             root.transform.rotation = rotation;
-            foreach (var pair in map.ToArray())
-                if (pair.Key is Component from && !(from is Transform)) CopyFields(from, (Component)pair.Value, map);
-            foreach (var pair in map.ToArray())
-                if (pair.Key is Transform t) CopyFields(t, (Component)pair.Value, map);
+            foreach (var pair in map)
+                if (pair.Key is Component from) CopyFields(from, (Component)pair.Value, map);
             if (Engine.Booted) AwakenTree(root);
             return root;
         }
