@@ -380,14 +380,6 @@ public class UI : MonoBehaviour
     }
 
     //OPTIONをアクティブにしてコンポーネントにアクセスしてメソッドを呼び出す
-    public void ActiveScoreBoard()
-    {
-        SetActiveFalseAllUi();
-        UI_ScoreBoard.SetActive(true);
-        UI_ScoreBoardComponent.SetHighScores();
-        UI_ScoreBoardComponent.SetInitialFocus();
-    }
-
     public void ActiveOption()
     {
         SetActiveFalseAllUi();
@@ -395,6 +387,15 @@ public class UI : MonoBehaviour
         UI_Option.SetActive(true);
         UI_OptionComponent.Initialize();
         UI_OptionComponent.SetInitialFocus();
+    }
+
+    //SCOREBOARDをアクティブにしてコンポーネントにアクセスしてメソッドを呼び出す
+    public void ActiveScoreBoard()
+    {
+        SetActiveFalseAllUi();
+        UI_ScoreBoard.SetActive(true);
+        UI_ScoreBoardComponent.SetHighScores();
+        UI_ScoreBoardComponent.SetInitialFocus();
     }
 
     //クラス起動時

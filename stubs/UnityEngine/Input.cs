@@ -66,15 +66,12 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => held.Contains(key) && !previous.Contains(key);
-        public static bool GetKeyUp(KeyCode key) => !held.Contains(key) && previous.Contains(key);
-        public static bool anyKey => held.Count > 0;
         public static bool anyKeyDown { get { foreach (KeyCode k in held) if (!previous.Contains(k)) return true; return false; } }
 
         static KeyCode Button(string name) =>
             buttons.TryGetValue(name, out KeyCode k) ? k : throw new ArgumentException("Input Button " + name + " is not setup.");
         public static bool GetButton(string name) => GetKey(Button(name));
         public static bool GetButtonDown(string name) => GetKeyDown(Button(name));
-        public static bool GetButtonUp(string name) => GetKeyUp(Button(name));
 
         public static float GetAxisRaw(string name)
         {

@@ -1,32 +1,23 @@
 // Engine stand-in: renderers, sprites, cameras, animators and audio keep their state only; there
 // is no screen or sound device here. Missing art and sound are blank placeholders.
-using System;
 
 namespace UnityEngine
 {
     public class Sprite : Object { }
-    public class Material : Object { public Color color = Color.white; public Vector2 mainTextureOffset; }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         public int sortingOrder;
-        public string sortingLayerName = "Default";
-        public Material material = new Material();
     }
 
     public class SpriteRenderer : Renderer
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX, flipY;
     }
 
-    public class Camera : Behaviour
-    {
-        public static Camera main { get { foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera")) return go.GetComponent<Camera>(); return null; } }
-        public float orthographicSize = 5f;
-    }
+    public class Camera : Behaviour { }
 
     /// <summary>Plays no animation. Given an event name and a frame count (the scene's animation
     /// event), it sends that message to its object when the count runs out.</summary>
@@ -41,8 +32,6 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(eventName)) return;
             if (++elapsed == eventFrames) gameObject.SendMessage(eventName);
         }
-        public void SetTrigger(string name) { }
-        public void SetBool(string name, bool value) { }
         public void Play(string state) { }
     }
 
@@ -62,8 +51,6 @@ namespace UnityEngine
         public AudioClip clip;
         public float volume = 1f;
         public bool loop;
-        public bool mute;
-        public bool playOnAwake;
         public bool isPlaying { get; private set; }
         public AudioClip lastPlayed { get; private set; }
         public void Play() { isPlaying = true; lastPlayed = clip; }
@@ -77,19 +64,12 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public struct Scene { public string name; }
-    public static class SceneManager
-    {
-        public static Scene GetActiveScene() => new Scene { name = "Main" };
-        public static void LoadScene(string name) => Debug.LogWarning("LoadScene " + name + ": one scene only");
-    }
+    /// <summary>One scene only; the namespace is imported by the game's scripts.</summary>
+    public static class SceneManager { }
 }
 
 namespace UnityEngine.Assertions
 {
-    public static class Assert
-    {
-        public static void IsTrue(bool condition) { if (!condition) throw new Exception("Assertion failed"); }
-        public static void IsNotNull(object value) { if (value == null) throw new Exception("Assertion failed: null"); }
-    }
+    /// <summary>Imported by the game's scripts; no assertion is called.</summary>
+    public static class Assert { }
 }

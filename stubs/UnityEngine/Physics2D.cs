@@ -6,8 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-
     public class Rigidbody2D : Component
     {
         Vector2 v;
@@ -23,14 +21,11 @@ namespace UnityEngine
         }
         public float angularVelocity;
         public float gravityScale;
-        public bool isKinematic;
-        public RigidbodyType2D bodyType;
         public bool simulated = true;
     }
 
     public class Collider2D : Behaviour
     {
-        public bool isTrigger = true;
         public Vector2 offset;
         /// <summary>The Rigidbody2D on this object or the nearest parent.</summary>
         public Rigidbody2D attachedRigidbody

@@ -18,7 +18,6 @@ namespace UnityEngine.Events
     {
         internal List<(Object target, string method)> persistent = new List<(Object, string)>();
         public void AddPersistentListener(Object target, string method) => persistent.Add((target, method));
-        public int GetPersistentEventCount() => persistent.Count;
 
         internal UnityEventBase CloneRemapped(Dictionary<Object, Object> map)
         {
@@ -84,7 +83,6 @@ namespace UnityEngine.EventSystems
     {
         public bool used { get; private set; }
         public void Use() { used = true; }
-        public GameObject selectedObject => EventSystem.current?.currentSelectedGameObject;
     }
     public class AxisEventData : BaseEventData
     {
@@ -100,7 +98,6 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
         public bool sendNavigationEvents = true;
-        public GameObject firstSelectedGameObject;
         public GameObject currentSelectedGameObject { get; private set; }
 
         protected void OnEnable() { current = this; }
@@ -135,8 +132,6 @@ namespace UnityEngine.EventSystems
     /// <summary>Keyboard navigation: arrows move (repeating after 0.5 s, 10 a second), Return submits.</summary>
     public class StandaloneInputModule : PointerInputModule
     {
-        public string submitButton = "Submit";
-        public string cancelButton = "Cancel";
         int heldFrames;
         MoveDirection heldDir = MoveDirection.None;
 
@@ -189,11 +184,7 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    public class RectTransform : Transform
-    {
-        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
-        public Vector2 sizeDelta;
-    }
+    public class RectTransform : Transform { }
 
     public class Canvas : Behaviour
     {
@@ -206,26 +197,22 @@ namespace UnityEngine.UI
     public class Graphic : UIBehaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform => transform as RectTransform;
     }
 
     public class Text : Graphic
     {
         public string text = "";
-        public int fontSize = 14;
     }
 
     public class Image : Graphic
     {
         public Sprite sprite;
-        public float fillAmount = 1f;
     }
 
     /// <summary>A UI element that can hold the selection; arrows move to the nearest one in that direction.</summary>
     public class Selectable : UIBehaviour, IMoveHandler, ISelectHandler, IDeselectHandler
     {
         public bool interactable = true;
-        public bool IsInteractable() => interactable;
         public bool IsHighlighted { get; private set; }
 
         public virtual void OnSelect(BaseEventData eventData) { IsHighlighted = true; }
@@ -337,7 +324,6 @@ namespace UnityEngine.UI
             if (!isFocused) original = current;
             isFocused = true;
         }
-        public void DeactivateInputField() { isFocused = false; }
         public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
         public override void OnDeselect(BaseEventData eventData) { base.OnDeselect(eventData); EndEdit(); }
         public void OnSubmit(BaseEventData eventData) { ActivateInputField(); }
