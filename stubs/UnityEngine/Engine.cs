@@ -288,8 +288,6 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate { get; set; } = -1;
-        public static bool isPlaying => true;
-        public static string version => "0.010";
         /// <summary>Ends the start after this frame.</summary>
         public static void Quit() { Engine.QuitRequested = true; }
         /// <summary>No browser here: the URL is printed.</summary>

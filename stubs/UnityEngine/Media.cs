@@ -32,7 +32,6 @@ namespace UnityEngine
             if (string.IsNullOrEmpty(eventName)) return;
             if (++elapsed == eventFrames) gameObject.SendMessage(eventName);
         }
-        public void Play(string state) { }
     }
 
     public class AudioClip : Object
@@ -58,7 +57,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
         public void PlayScheduled(double time) => Play();
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 }
 

@@ -19,9 +19,7 @@ namespace UnityEngine
                 else Debug.LogError("Rigidbody2D.velocity assign attempt for '" + gameObject.name + "' is not valid. Input velocity is { " + value.x + ", " + value.y + " }.");
             }
         }
-        public float angularVelocity;
         public float gravityScale;
-        public bool simulated = true;
     }
 
     public class Collider2D : Behaviour
@@ -91,11 +89,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.components)
                 {
-                    if (c is Rigidbody2D rb && rb.simulated && !c.destroyed)
-                    {
-                        go.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
-                        if (rb.angularVelocity != 0) go.transform.rotation = Quaternion.AngleAxis(rb.angularVelocity * Time.deltaTime, Vector3.forward) * go.transform.rotation;
-                    }
+                    if (c is Rigidbody2D rb && !c.destroyed) go.transform.position += (Vector3)(rb.velocity * Time.deltaTime);
                     if (c is Collider2D col && col.enabled && !c.destroyed) colliders.Add(col);
                 }
             }

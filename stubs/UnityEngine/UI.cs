@@ -10,10 +10,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-
-    /// <summary>Listeners set in the scene (target and method name, remapped when copied) and ones added in code.</summary>
+    /// <summary>Listeners set in the scene (target and method name, remapped when copied).</summary>
     public abstract class UnityEventBase
     {
         internal List<(Object target, string method)> persistent = new List<(Object, string)>();
@@ -43,28 +40,12 @@ namespace UnityEngine.Events
 
     public class UnityEvent : UnityEventBase
     {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction a) => listeners.Add(a);
-        public void RemoveListener(UnityAction a) => listeners.Remove(a);
-        public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke()
-        {
-            InvokePersistent(null);
-            foreach (UnityAction a in listeners.ToArray()) a();
-        }
+        public void Invoke() => InvokePersistent(null);
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
-        readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
-        public void AddListener(UnityAction<T0> a) => listeners.Add(a);
-        public void RemoveListener(UnityAction<T0> a) => listeners.Remove(a);
-        public void RemoveAllListeners() => listeners.Clear();
-        public void Invoke(T0 arg)
-        {
-            InvokePersistent(arg);
-            foreach (UnityAction<T0> a in listeners.ToArray()) a(arg);
-        }
+        public void Invoke(T0 arg) => InvokePersistent(arg);
     }
 }
 
@@ -127,10 +108,8 @@ namespace UnityEngine.EventSystems
         public abstract void Process();
     }
 
-    public abstract class PointerInputModule : BaseInputModule { }
-
     /// <summary>Keyboard navigation: arrows move (repeating after 0.5 s, 10 a second), Return submits.</summary>
-    public class StandaloneInputModule : PointerInputModule
+    public class StandaloneInputModule : BaseInputModule
     {
         int heldFrames;
         MoveDirection heldDir = MoveDirection.None;
@@ -213,10 +192,9 @@ namespace UnityEngine.UI
     public class Selectable : UIBehaviour, IMoveHandler, ISelectHandler, IDeselectHandler
     {
         public bool interactable = true;
-        public bool IsHighlighted { get; private set; }
 
-        public virtual void OnSelect(BaseEventData eventData) { IsHighlighted = true; }
-        public virtual void OnDeselect(BaseEventData eventData) { IsHighlighted = false; }
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
         public virtual void Select() => EventSystem.current?.SetSelectedGameObject(gameObject);
 
         public virtual void OnMove(AxisEventData eventData)
@@ -300,7 +278,6 @@ namespace UnityEngine.UI
         public SubmitEvent onEndEdit = new SubmitEvent();
         public OnChangeEvent onValueChanged = new OnChangeEvent();
         public Text textComponent;
-        public int characterLimit;
         string current = "";
         string original = "";
 
@@ -311,7 +288,6 @@ namespace UnityEngine.UI
             set
             {
                 string v = value ?? "";
-                if (characterLimit > 0 && v.Length > characterLimit) v = v.Substring(0, characterLimit);
                 if (v == current) return;
                 current = v;
                 if (textComponent != null) textComponent.text = v;
