@@ -119,7 +119,7 @@ public class Enemy : MonoBehaviour {
     void Start()
     {
         // enemyRigitbody2D and thisRigidBody2D below get the same component; ChangeEnemyVelocity
-        // writes through the first and Update through the second.
+        // writes through the first.
         enemyRigitbody2D = GetComponent<Rigidbody2D>();
 
         //爆発エフェクトの数を取得
@@ -182,15 +182,14 @@ public class Enemy : MonoBehaviour {
         // reach it.
         if (transform.position.x < moveMinX || transform.position.x > moveMaxX)
         {
-            // Only the parent body is stopped here; child bodies keep the velocity
-            // ChangeEnemyVelocity gave them.
-            thisRigidBody2D.velocity = new Vector2(0f, 0f);
+            // The parent and every child body are stopped together so the parts stay as one.
+            ChangeEnemyVelocity(new Vector2(0f, 0f));
             moveMinX -= 0.1f;
             moveMaxX += 0.1f;
         }
         if (transform.position.y < moveMinY || transform.position.y > moveMaxY)
         {
-            thisRigidBody2D.velocity = new Vector2(0f, 0f);
+            ChangeEnemyVelocity(new Vector2(0f, 0f));
             moveMinY -= 0.1f;
             moveMaxY += 0.1f;
         }
@@ -1363,10 +1362,10 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                 flame += 30;
             }
 
-            // The second grid is timed from absolute frame 50, not from startFlame, and the value
-            // returned is where this second grid ends. Its columns run from -3.15 to 3.15, shifted
-            // 0.35 from the first grid so the two interleave.
-            flame = 50;
+            // The second grid starts 50 frames after startFlame, and the value returned is where
+            // this second grid ends. Its columns run from -3.15 to 3.15, shifted 0.35 from the
+            // first grid so the two interleave.
+            flame = startFlame + 50;
             for (int k = 0; k < 6; k++)
             {
                 for (int i = 0; i < 10; i++)
@@ -1452,7 +1451,7 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                 flame += 20;
             }
 
-            flame = 50;
+            flame = startFlame + 50;
             for (int k = 0; k < 6; k++)
             {
                 for (int i = 0; i < 10; i++)

@@ -314,8 +314,8 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
     }
     /// <summary>
     /// Rotating stream: five runs of ten shots three frames apart, 150 frames in total. The aim
-    /// turns by 2 degrees per shot and keeps turning across runs. The isTokeimawari argument and
-    /// toJikiKakudo are not read in this routine.
+    /// turns by 2 degrees per shot, clockwise when isTokeimawari is set, and keeps turning across
+    /// runs. toJikiKakudo is not read in this routine.
     /// </summary>
     public int ShotA_phase2(int flame, int phase, GameObject shotFrom, GameObject jiki, bool isTokeimawari)
     {
@@ -358,7 +358,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                     10);
                 stateProxyPlus += 0.1f;
                 toJikiKakudo = toJikiKakudo + kiyohimiTohoIndexSimMed;
-                toJikiKakudoPlus = toJikiKakudoPlus + 2f;
+                toJikiKakudoPlus = toJikiKakudoPlus + (isTokeimawari ? -2f : 2f);
                 flame += 3;
             }
         }

@@ -230,7 +230,7 @@ public class Enemy1Shot1 : MonoBehaviour
                     flame += 60;
                 }
             }
-            else if (rank == 2)
+            else
             {
                 for (int j = 0; j < 16; j++)
                 {
@@ -295,7 +295,7 @@ public class Enemy1Shot1 : MonoBehaviour
 
             // Rank 0 sets its values but fires no volleys, so for rank 0 the return value comes
             // from the white ring alone.
-            if (rank == 1 || rank == 2)
+            if (rank != 0)
             {
                 for (int m = 0; m < 3; m++)
                 {
@@ -306,7 +306,7 @@ public class Enemy1Shot1 : MonoBehaviour
                         {
                             // Rank 2 adds the outer pair at ±2×del1Speed, making five spread
                             // values instead of three. For rank 2 that is -40, -20, 0, 20 and 40.
-                            if (rank == 2)
+                            if (rank != 1)
                             {
                                 enemyEnemy.FlameShotNWay_StartCoroutine(
                                 flame, 730, 4, 20, new Vector3(30.0f, 30.0f, 1.0f), 1, gameObject, enemySpaceship.CirclePos(new Vector3(0, 0, 0), hankei, n * GetBunkatsuKakudo(bunkatsu)),
@@ -324,7 +324,7 @@ public class Enemy1Shot1 : MonoBehaviour
                             enemyEnemy.FlameShotNWay_StartCoroutine(
                                 flame, 730, 4, 20, new Vector3(30.0f, 30.0f, 1.0f), 1, gameObject, enemySpaceship.CirclePos(new Vector3(0, 0, 0), hankei, n * GetBunkatsuKakudo(bunkatsu)),
                                 null, jiki, new Vector3(0, 0, 0), del1Speed * 1, 0, 20, speed, 1, 0, n_shotNum, 20);
-                            if (rank == 2)
+                            if (rank != 1)
                             {
                                 enemyEnemy.FlameShotNWay_StartCoroutine(
                                 flame, 730, 4, 20, new Vector3(30.0f, 30.0f, 1.0f), 1, gameObject, enemySpaceship.CirclePos(new Vector3(0, 0, 0), hankei, n * GetBunkatsuKakudo(bunkatsu)),
@@ -520,7 +520,7 @@ public class Enemy1Shot1 : MonoBehaviour
                     flame += 20;
                 }
             }
-            else if (rank == 2)
+            else
             {
                 // 123 steps of 3 degrees sweep the aim through 369 degrees, a little over one full
                 // turn, at 9 frames per step. That gives a 1107-frame ring.
@@ -576,7 +576,7 @@ public class Enemy1Shot1 : MonoBehaviour
                 hankei = 0.9f; //半径
                 flameAdd = 120;
             }
-            else if (rank == 2)
+            else
             {
                 bunkatsu = 7; //分割数
                 n_shotNum = 1; //複数wayの数
@@ -622,7 +622,7 @@ public class Enemy1Shot1 : MonoBehaviour
                     flame += flameAdd; //指定フレームにフレーム加算
                 }
             }
-            else if (rank == 2)
+            else if (rank != 0)
             {
                 // 26 posts spaced 36 frames apart take 936 frames. The aim drifts 3 degrees per
                 // post with a random offset of ±5 degrees. shotSpan was set in the first rank

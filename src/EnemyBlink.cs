@@ -132,6 +132,7 @@ public class EnemyBlink : MonoBehaviour
         AllBlinkStop();
         suddenBlink = true;
         suddenBlinkToSwitchFlame = flame;
+        suddenBlinkFlameCounter = 0;
     }
 
     /// <summary>
@@ -139,8 +140,6 @@ public class EnemyBlink : MonoBehaviour
     /// </summary>
     void SuddenBlink()
     {
-        // The counter is not reset when the mode starts, so the first flip can come earlier than
-        // the interval.
         suddenBlinkFlameCounter = suddenBlinkFlameCounter + 1;
 
         // Must exceed the interval, so state flips every flame+1 frames; e.g. flame 5 flips on

@@ -48,7 +48,7 @@ public class EnemyBody : MonoBehaviour
         {
             if (enemyComponent.isDead)
             {
-                yield return null;
+                yield break;
             }
 
             // Deactivating and reactivating the flash object stops its running coroutines before

@@ -43,7 +43,7 @@ public class EnemyHontai : MonoBehaviour
         {
             if (enemyComponent.isDead)
             {
-                yield return null;
+                yield break;
             }
 
             // Toggling the object off and on stops a fade still in progress before alpha is reset

@@ -33,6 +33,7 @@ public class EnemyRotation : MonoBehaviour
     GameObject player;
 
     float slowDownPerFlame; //1フレームあたり変化する角度
+    float toRotationPerFrame; // The speed a smooth change ends on.
     float toKakudo; //対象への角度
     float hoseiGoNoKakudoSa; //補正後の角度差
     float subEulerAngle;
@@ -276,7 +277,8 @@ public class EnemyRotation : MonoBehaviour
 
         // Gap between current speed and target speed; e.g. 6 degrees per frame to a 180-frame turn
         // (2) is 4, spread over takeCarefFlame frames.
-        slowdownPerFlame = rotationPerFrame - (360.0f / toSpeedFlame);
+        toRotationPerFrame = 360.0f / toSpeedFlame;
+        slowdownPerFlame = rotationPerFrame - toRotationPerFrame;
         slowDownPerFlame = slowdownPerFlame / takeCarefFlame;
 
         StopAllChangingSmoothRotationSpeed();
@@ -286,9 +288,13 @@ public class EnemyRotation : MonoBehaviour
 
     void SlowDownRotationSmooth()
     {
-        // Keeps subtracting every frame with no check against the target speed; only a drop below
-        // zero ends it.
+        // Steps toward the target speed and holds it once reached, slowing down or speeding up.
         rotationPerFrame = rotationPerFrame - slowDownPerFlame;
+        if ((rotationPerFrame - toRotationPerFrame) * slowDownPerFlame <= 0.0f)
+        {
+            rotationPerFrame = toRotationPerFrame;
+            isSlwowDownRotationSmooth = false;
+        }
         if (rotationPerFrame < 0.0f)
         {
             rotationPerFrame = 0.0f;

@@ -132,10 +132,12 @@ public class EnemyShot0009 : MonoBehaviour, IEnemyShot
     }
 
     /// <summary>
-    /// A right-to-left phase followed by a left-to-right phase, each with six waves.
+    /// A right-to-left phase and a left-to-right phase that starts 50 frames after it, each with
+    /// six waves.
     /// </summary>
     private int ShotA_Phase2(int flame, int phase, GameObject shotFrom, GameObject jiki)
     {
+        int startFlame = flame;
         float HENSA_KAKUDO_HANI = 20;
         float shotHensaKakudo = 180;
 
@@ -167,7 +169,7 @@ public class EnemyShot0009 : MonoBehaviour, IEnemyShot
         }
 
         //風体切替え
-        flame = 50;
+        flame = startFlame + 50;
         for (int j = 0; j < 6; j++)
         {
             for (int i = 0; i < 12; i++)
@@ -191,6 +193,7 @@ public class EnemyShot0009 : MonoBehaviour, IEnemyShot
     /// </summary>
     private int ShotA_PhaseTeriible(int flame, int phase, GameObject shotFrom, GameObject jiki)
     {
+        int startFlame = flame;
         float HENSA_KAKUDO_HANI = 20;
         float shotHensaKakudo = 180;
 
@@ -241,7 +244,7 @@ public class EnemyShot0009 : MonoBehaviour, IEnemyShot
         }
 
         //風体切替え
-        flame = 50;
+        flame = startFlame + 50;
         for (int j = 0; j < 6; j++)
         {
             for (int i = 0; i < 10; i++)

@@ -278,6 +278,7 @@ public class EnemyShot0013 : MonoBehaviour, IEnemyShot {
     /// second, faster-drifting bullet is added on the top row.
     /// </summary>
     private int ShotA_Phase2 (int flame, int phase, GameObject shotFrom, GameObject jiki) {
+        int startFlame = flame;
         float areaKaku = 20;
         float shotKakudo = 180f;
         int areaFlame = 20;
@@ -318,9 +319,9 @@ public class EnemyShot0013 : MonoBehaviour, IEnemyShot {
             }
             flame += 40;
         }
-        // Restarting at 50 makes the second barrage overlap the first instead of following it. The
+        // Restarting 50 frames after the start makes the second barrage overlap the first. The
         // returned flame then counts only from this restart.
-        flame = 50;//時間差攻撃
+        flame = startFlame + 50;//時間差攻撃
         for (int j = 0; j < 6; j++) {
             for (int i = 0; i < 12; i++) {
                 for (int k = 0; k < 2; k++) {
@@ -349,6 +350,7 @@ public class EnemyShot0013 : MonoBehaviour, IEnemyShot {
     /// degrees. Row 3 is left empty as a gap between them.
     /// </summary>
     private int ShotA_PhaseTeriible (int flame, int phase, GameObject shotFrom, GameObject jiki) {
+        int startFlame = flame;
         float areaKaku = 20;
         float shotKakudo = 180f;
         int areaFlame = 20;
@@ -414,9 +416,9 @@ public class EnemyShot0013 : MonoBehaviour, IEnemyShot {
             }
             flame += 20;
         }
-        // Restarting at 50 overlaps the second block with the first. Its rows 2 and 3 stay empty
+        // Restarting 50 frames after the start overlaps the second block with the first. Its rows 2 and 3 stay empty
         // so the two directions keep a gap, and the delay spread is narrower at 10.
-        flame = 50;//時間差攻撃
+        flame = startFlame + 50;//時間差攻撃
         for (int j = 0; j < 6; j++) {
             for (int i = 0; i < 10; i++) {
                 for (int k = 0; k < 6; k++) {

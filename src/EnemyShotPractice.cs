@@ -385,12 +385,11 @@ public class EnemyShotPractice : MonoBehaviour
         float i1 = (iwaittime - gensokutime) / seinijibunn;
         float calangle;
 
-        // When there is no target, this returns 0 and not the start frame. A caller chaining the
-        // returned frame would start its next pattern from frame 0.
+        // When there is no target, nothing is fired and the start frame is returned.
         if (jiki == null)
         {
             Debug.Log("jikiがnullですよー");
-            return 0;
+            return flame;
         }
         Debug.Log("Shot04Aのこの次で落ちる jiki = " + jiki.name);
         calangle = ma.GetGameobjectToGameobjectKakudo(this.gameObject, jiki);       //ここで具体的な指定があったときにぶっこむ。

@@ -525,9 +525,9 @@ public class Game0012 : MonoBehaviour, IGame
         float dumpingAmount = 1.0f; // Dampingを使ったMovePatternのパラメータ、とりあえず極大。今回使わない。
         float postsmoothDelayTime = 1.0f; // Dampingを使ったMovePatternのパラメータ、とりあえず極大。今回使わない。
         enemyEnemy.MoveFlame(toBossa, MoveTo, dumpingAmount, postsmoothDelayTime, flameMoveTo);
-        // The move was started without waiting, so this single wait must cover both the move and
-        // the hold after it.
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel); // stopFlameAfterExplosionと同系列のパラメータにする。
+        // The move was started without waiting, so this single wait covers both the move and the
+        // hold after it.
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel); // stopFlameAfterExplosionと同系列のパラメータにする。
         enemyEnemy.mutekiJikan = 0;
         yield return new WaitForFrame(20);
     }

@@ -532,7 +532,7 @@ public class Game001_2 : MonoBehaviour, IGame
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
 
         //移動後に解除するまでの猶予
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
 
         enemyEnemy.mutekiJikan = 0f;
         yield return new WaitForFrame(20);

@@ -571,7 +571,7 @@ public class Game003_2 : MonoBehaviour, IGame {
         enemyEnemy.MoveFlame(0, MoveTo, 1, 1, flameMoveTo);
         //t2
         //無敵解除
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0;
         //t3無敵解除後待ち時間
         yield return new WaitForFrame(20);

@@ -384,9 +384,9 @@ public class Game0_01 : MonoBehaviour, IGame
             enemyEnemy.MoveFlame(MovePattern, MoveTo, 1, 1, MoveToFlame - 0);
         }
 
-        // Waits stopFlameAfterExplosion again on top of stopFlameAfterInvincibleCancel. For
-        // example 30 and 60 give 90 frames after the move starts.
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel); //弾の挙動寂しいから
+        // Waits for the move and then stopFlameAfterInvincibleCancel. For example a 30-frame move
+        // and 60 give 90 frames after the move starts.
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel); //弾の挙動寂しいから
 
         //敵の戦闘再開
         enemyEnemy.mutekiJikan = 0;

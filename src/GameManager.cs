@@ -246,6 +246,11 @@ public class GameManager : MonoBehaviour
 
         // Player input is held for 10 frames after spawning, then enabled.
         yield return new WaitForFrame(10);
+        // A quit during the wait or the warning ends this start, as in the loop below.
+        if (!IsPlayNow)
+        {
+            yield break;
+        }
         playerComponent.IsCanShoot = true;
 
         UI_Warning.SetActive(true);
@@ -254,6 +259,10 @@ public class GameManager : MonoBehaviour
         yield return StartCoroutine(UI_WarningComponent.FlashWarning(3));      //warningの点滅
 
         UI_Warning.SetActive(false);
+        if (!IsPlayNow)
+        {
+            yield break;
+        }
 
         //敵取得        
         GameObject[] enemys = GameObject.FindGameObjectsWithTag("Enemy");

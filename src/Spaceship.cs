@@ -412,6 +412,8 @@ public class Spaceship : MonoBehaviour
             bulletLocalScale = getBulletLocalScale(bulletOokisa, localScale);
         }
 
+        // Cleared first, so a size or colour with no prefab leaves null and fires nothing.
+        bulletClone = null;
         if (bulletSyurui == 710) // en
         {
             bulletClone = (InstantiateBullet7_En(bulletOokisa, bulletIro, shotPosition, shotRotation));
@@ -453,6 +455,10 @@ public class Spaceship : MonoBehaviour
         
         // Bullet2 and Transform must be present on every prefab reached here. The SpriteRenderer
         // is optional, which is why both sortingOrder writes are guarded.
+        if (bulletClone == null)
+        {
+            return;
+        }
         bulletBullet2 = bulletClone.GetComponent<Bullet2>();
         bulletTransform = bulletClone.GetComponent<Transform>();
         bulletSpriteRenderer = bulletClone.GetComponent<SpriteRenderer>();
@@ -553,7 +559,7 @@ public class Spaceship : MonoBehaviour
 
     /// <summary>
     /// Band 10 uses the full-size prefab, 11 the Small one and 12 the VerySmall one. Combinations
-    /// with no prefab only log a message and return whatever bulletClone already held.
+    /// with no prefab only log a message and return the null that ShotRoot left in bulletClone.
     /// </summary>
     GameObject InstantiateBulletEn(int bulletOokisa, int bulletIro, Vector2 shotPosition, Quaternion shotRotation)
     {
@@ -697,12 +703,12 @@ public class Spaceship : MonoBehaviour
             else if (bulletIro == 2) // 紫
             {
                 Debug.Log("[SpaceShip.InstantiateBulletRing() この弾はまだ作ってないナリー。必要になったら作るなり―]");
-                return new GameObject();
+                return null;
             }
             else if (bulletIro == 3) // 緑
             {
                 Debug.Log("[SpaceShip.InstantiateBulletRing() この弾はまだ作ってないナリー。必要になったら作るなり―]");
-                return new GameObject();
+                return null;
             }
             else if (bulletIro == 4) // 赤
             {
@@ -879,7 +885,6 @@ public class Spaceship : MonoBehaviour
             else if (bulletIro == 2) // 紫
             {
                 bulletClone = Instantiate(bullet7EnMurasakiVerySmall, shotPosition, shotRotation);
-                throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
             }
             else if (bulletIro == 3) // 緑
             {
@@ -913,6 +918,10 @@ public class Spaceship : MonoBehaviour
         if (bulletOokisa == 10)
         {
             if (bulletIro == 1) // 白
+            {
+                throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
+            }
+            else if (bulletIro == 2) // 紫
             {
                 throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
             }
@@ -993,6 +1002,10 @@ public class Spaceship : MonoBehaviour
             {
                 throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
             }
+            else if (bulletIro == 2) // 紫
+            {
+                throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
+            }
             else if (bulletIro == 3) // 緑
             {
                 throw new System.Exception("[Spaceship.InstantiateBullet7_Ring()] まだ実装してないところに入っちゃいました");
@@ -1045,7 +1058,7 @@ public class Spaceship : MonoBehaviour
             }
             else if (bulletIro == 4) // 赤
             {
-                bulletClone = Instantiate(bullet7RingAkaVerySmall, shotPosition, shotRotation);
+                bulletClone = Instantiate(bullet7HariAkaVerySmall, shotPosition, shotRotation);
             }
             else if (bulletIro == 5) // 黄色
             {
@@ -1198,7 +1211,7 @@ public class Spaceship : MonoBehaviour
 
         // Spacing between bullets. For example, 12 divisions gives 30 degrees each, and the j loop
         // starting at 1 fires 12 in total.
-        kakudo = 360.0f / bunkatsu;
+        float kakudo = 360.0f / bunkatsu;
         for (int i = 0; i < rensya; i++)
         {
             // Position and aim are read again for every burst, so repeated bursts follow a moving
