@@ -140,17 +140,16 @@ public class AudioManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Flags are cleared before the stop calls, so StopSelect sees false and never stops the select
-    /// sources.
+    /// StopSelect runs before its flag is cleared, so the select sources are stopped while set.
     /// </summary>
     public void StopAll()
     {
+        StopSelect();
         IsPlaySelect = false;
         IsPlayBgm1 = false;
         IsPlayBgm2 = false;
         IsPlayBgm3 = false;
 
-        StopSelect();
         StopBgm1();
         StopBgm2();
         StopBgm3();

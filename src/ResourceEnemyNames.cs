@@ -2,13 +2,13 @@ using UnityEngine;
  
 public class ResourceEnemyNames {
     private static ResourceEnemyNames _RespuceEnemyNames;
-    private void Awake()
+    public ResourceEnemyNames()
     {
         _RespuceEnemyNames = this;
     }
  
     /// <summary>
-    /// Returns whatever Awake last stored, and null until an instance has stored itself.
+    /// Returns the instance made last (the Manager makes one), and null until one is made.
     /// </summary>
     public static ResourceEnemyNames GetInstance()
     {

@@ -551,20 +551,24 @@ public class Score : MonoBehaviour
     }
 
     /// <summary>
-    /// The run is written under the menuSelected keys every time, before the comparison. The
-    /// per-game record is written only when its slot is empty (0) or the new time is strictly
-    /// lower. IsHiScore is set only here and cleared in Initialize.
+    /// The run is written under the menuSelected keys only when they are empty (0) or hold a slower
+    /// time. The per-game record is written only when its slot is empty (0) or the new time is
+    /// strictly lower. IsHiScore is set only here and cleared in Initialize.
     /// </summary>
     public void LocalSave()
     {
         string nowDateText = MakeNowDateText();
-        PlayerPrefs.SetFloat( MakeHighScorePlayerPrefsKeyText_Time(), time);
-        PlayerPrefs.SetInt(MakeHighScorePlayerPrefsKeyText_Bombd(), bomberd );
-        PlayerPrefs.SetString(MakeHighScorePlayerPrefsKeyText_Date(), nowDateText);
-        PlayerPrefs.SetString(MakeHighScorePlayerPrefsKeyText_Name(), playerName);
+        float storedTime = PlayerPrefs.GetFloat(MakeHighScorePlayerPrefsKeyText_Time());
+        if (storedTime == 0 || time < storedTime)
+        {
+            PlayerPrefs.SetFloat( MakeHighScorePlayerPrefsKeyText_Time(), time);
+            PlayerPrefs.SetInt(MakeHighScorePlayerPrefsKeyText_Bombd(), bomberd );
+            PlayerPrefs.SetString(MakeHighScorePlayerPrefsKeyText_Date(), nowDateText);
+            PlayerPrefs.SetString(MakeHighScorePlayerPrefsKeyText_Name(), playerName);
 
-        // PlayerPrefsをファイルに保存
-        PlayerPrefs.Save();
+            // PlayerPrefsをファイルに保存
+            PlayerPrefs.Save();
+        }
 
         // ローカルスコア比較処理
         if (localHighScores2[UIComponent.GetGameNameToInt()].Time != 0 && localHighScores2[UIComponent.GetGameNameToInt()].Time <= time){

@@ -35,6 +35,7 @@ public class Score2 : MonoBehaviour
         Bombed = 0;
         Date = this.nowDateString();
         PlayerName = ScoreManager2.GetInstance().PlayerName;
+        isCounting = true;
     }
 
     private string nowDateString()

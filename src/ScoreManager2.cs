@@ -32,7 +32,7 @@ public class ScoreManager2 : MonoBehaviour
     // スタート
     private void Start()
     {
-        this.nowScore = new Score2();
+        this.nowScore = gameObject.AddComponent<Score2>();
     }
 
     // 毎フレーム（１秒60回くらい）呼ばれる

@@ -74,6 +74,11 @@ public class ServerLog : MonoBehaviour
     //呼び出し元から使うログ出力
     public IEnumerator OutputLog2(string game_version, string log)
     {
+        if (!ServerConnectCompornent.IsConectServer())
+        {
+            yield break;
+        }
+
         //SQLの場所を格納するよ
         string url = URL.URL_SqlPath + URL.SQL_Insert_ibt_log;
 
@@ -105,6 +110,11 @@ public class ServerLog : MonoBehaviour
     //呼び出し元から使うログ出力
     public IEnumerator OutputLog(string log)
     {
+        if (!ServerConnectCompornent.IsConectServer())
+        {
+            yield break;
+        }
+
         //SQLの場所を格納するよ
         string url = URL.URL_SqlPath + URL.SQL_Insert_ibt_log;
 

@@ -98,7 +98,7 @@ public class ServerScore : MonoBehaviour
         dic.Add("play_date", play_date);
 
         //送信はコルーチンで行う
-        StartCoroutine(Post(serverAddress, dic));
+        yield return StartCoroutine(Post(serverAddress, dic));
 
         //終了おまじない
         yield return 0;

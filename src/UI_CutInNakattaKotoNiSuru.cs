@@ -33,7 +33,7 @@ public class UI_CutInNakattaKotoNiSuru : MonoBehaviour
 
         //rectTransformで動かすよ
         Vector3 position = new Vector3(RECT_TRANSFORM_POS_MAX_X, RECT_TRANSFORM_POS_Y, 0f);
-        NakattaKotoNiSuruRectTransform.position = position;
+        NakattaKotoNiSuruRectTransform.anchoredPosition = position;
     }
 
     //メニューへ戻る　カットイン開始
@@ -45,15 +45,15 @@ public class UI_CutInNakattaKotoNiSuru : MonoBehaviour
     //指定フレームかけて右から左へ移動する
     private IEnumerator CutInCoroutine(int flame)
     {
-        cutInPosition = NakattaKotoNiSuruRectTransform.position;
+        cutInPosition = NakattaKotoNiSuruRectTransform.anchoredPosition;
         float idouTanni = (RECT_TRANSFORM_POS_MAX_X - RECT_TRANSFORM_POS_MIN_X) / flame;
-        for (int i = 0; i < flame; i++)
+        for (int i = 0; i <= flame; i++)
         {
             //オブジェクトの絶対位置
             cutInPosition.x = RECT_TRANSFORM_POS_MAX_X - (idouTanni * i);
 
             //RectTransform使ってるからuGuiが参照するよ
-            NakattaKotoNiSuruRectTransform.position = cutInPosition;
+            NakattaKotoNiSuruRectTransform.anchoredPosition = cutInPosition;
             yield return new WaitForFrame(1);
             
             

@@ -134,9 +134,8 @@ public class UI_GameOver : MonoBehaviour{
 
         // コントローラーのBキーでキャンセル
         if(Input.GetButtonDown("UI Cancel")){
-            // This call has no return, so a frame that also has R, Escape or S pressed runs a
-            // second action.
             UI_GameOverButtonControllerComponent.Button2Click();
+            return;
         }
 
 

@@ -56,15 +56,15 @@ public class UI_InputPlayerName : MonoBehaviour{
 
 
     /// <summary>
-    /// This is polled every frame, so Enter stores the text shown in the field's Text child, not
-    /// InputField.text.
+    /// This is polled every frame; Enter stores the whole InputField.text, not the part its Text
+    /// child shows.
     /// </summary>
     void Update(){
 
 
         // Enterキーでプレイヤー名を記憶してタイトルへ
         if(Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)){
-            string playerName = UI_InputPlayerName_InputFieldText.GetComponent<Text>().text;
+            string playerName = UI_InputPlayerName_InputField.GetComponent<InputField>().text;
             // The name is set and saved locally only on Enter; Escape leaves the stored name as it
             // was.
             ScoreComponent.PlayerNameSetAndLocalSave(playerName);

@@ -38,6 +38,15 @@ public class UI_MenuButonScore : MonoBehaviour{
     /// ゲームナンバー数値
     /// </summary>
     int gameNoInt;
+
+    /// <summary>
+    /// The hit count text's own colour, put back when a record has hits.
+    /// </summary>
+    Color bombedTextColor;
+
+    void Awake(){
+        bombedTextColor = bombedText.GetComponent<Text>().color;
+    }
     
 
 
@@ -71,9 +80,9 @@ public class UI_MenuButonScore : MonoBehaviour{
 
                 // もし 0なら色を付ける
                 if(bombed == 0){
-                    // The highlight colour is only ever set, never reset, so a reused text stays
-                    // coloured.
                     bombedText.GetComponent<Text>().color = new Color(0.7019608f,0.08235294f,0.2f,1f);
+                }else{
+                    bombedText.GetComponent<Text>().color = bombedTextColor;
                 }
 
                 timeText.GetComponent<Text>().text = time.ToString("0.000")+"秒";

@@ -65,5 +65,29 @@ public class ScoreRulesTests
         score.LocalSave();
         Assert.True(score.IsHiScore);
         Assert.Equal(500f, PlayerPrefs.GetFloat("LBT_Score_000_010_0002_Time"));
+        // The enemy and difficulty record keeps the best of all three runs.
+        Assert.Equal(80f, PlayerPrefs.GetFloat("bestTimeVer02-001_11_Time"));
+    }
+}
+
+/// <summary>The shared instances the scene's objects make.</summary>
+public class SharedInstanceTests
+{
+    [Fact]
+    public void ABattleTrackStopsTheSelectMusic()
+    {
+        new Launch(Launch.NewPrefs());
+        AudioManager.GetInstance().PlaySelect();
+        AudioManager.GetInstance().PlayBgm3();
+        Assert.False(Launch.Get<AudioSource>("selectIntro").isPlaying);
+        Assert.False(Launch.Get<AudioSource>("selectRoop").isPlaying);
+        Assert.True(Launch.Get<AudioSource>("bgm3Roop").isPlaying);
+    }
+
+    [Fact]
+    public void EnemyNamesAreLookedUpThroughTheSharedInstance()
+    {
+        new Launch(Launch.NewPrefs());
+        Assert.Equal("NULLON", ResourceEnemyNames.GetInstance().GetEnemyName(1));
     }
 }

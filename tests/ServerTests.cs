@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 using System.Linq;
 using GameServer;
@@ -49,6 +50,29 @@ public class ServerTests
         string again = game.RunUntil("UI_GameOver", "300 Z");
         Assert.DoesNotContain("スコアをサーバーに送信", again);
         Assert.Single(File.ReadAllLines(store), l => l.Contains("\"kind\":\"score\""));
+    }
+
+    [Fact]
+    public void ACallerWaitingOnTheScorePostReadsItsResult()
+    {
+        using Server server = StartServer("notice", out _);
+        var game = new Launch(Launch.NewPrefs(), server.BaseUrl);
+        game.Run("5");
+        UI.GetInstance().GameNo = "0001";
+        Score.GetInstance().Initialize();
+        Score.GetInstance().AddTime(80);
+        Score.GetInstance().LocalSave();
+        ServerScore post = Launch.Get<ServerScore>("ServerConnect");
+        bool? sent = null;
+        post.StartCoroutine(AccessThenRead(post, s => sent = s));
+        game.Run("60");
+        Assert.True(sent);
+    }
+
+    static IEnumerator AccessThenRead(ServerScore post, Action<bool> read)
+    {
+        yield return post.StartCoroutine(post.Access());
+        read(post.IsSendSuccess);
     }
 
     [Fact]

@@ -163,7 +163,11 @@ namespace UnityEngine.EventSystems
 
 namespace UnityEngine
 {
-    public class RectTransform : Transform { }
+    public class RectTransform : Transform
+    {
+        /// <summary>No layout here: the position from the anchors is the local position.</summary>
+        public Vector2 anchoredPosition { get => localPosition; set => localPosition = new Vector3(value.x, value.y, localPosition.z); }
+    }
 
     public class Canvas : Behaviour
     {
