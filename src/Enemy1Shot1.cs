@@ -449,7 +449,7 @@ public class Enemy1Shot1 : MonoBehaviour
                     hankei = speed3; //半径
                 }
 
-                if (rank == 1 || rank == 2)
+                if (rank != 0)
                 {
                     enemyEnemy.FlameShotNWay_StartCoroutine(
                        flame, 10, 5, 20, new Vector3(15.0f, 15.0f, 1.0f), 1, gameObject, enemySpaceship.CirclePos(new Vector3(0, 0, 0), hankei, j * GetBunkatsuKakudo(bunkatsu)), null, jiki, new Vector3(0, 0, 0), 0, 0, 60, 2.5f, 6, kaitenKakudo, 1, 40
@@ -760,7 +760,7 @@ public class Enemy1Shot1 : MonoBehaviour
                            );
                     }
                 }
-                else if (rank == 2)
+                else
                 {
                     // The angle shrinks by 3 per slice. With 12 slices it runs from 72 down to 39.
                     float kaitenKaku = 72.0f - j * 3;
@@ -798,7 +798,7 @@ public class Enemy1Shot1 : MonoBehaviour
                    );
                     }
                 }
-                else if (rank == 2)
+                else if (rank != 0)
                 {
                     enemyEnemy.FlameShotNWay_StartCoroutine(
                        flame, 10, 5, 20, new Vector3(15.0f, 15.0f, 1.0f), 1, gameObject, enemySpaceship.CirclePos(new Vector3(0, 0, 0), hankei, j * GetBunkatsuKakudo(bunkatsu)), null, jiki, new Vector3(0, 0, 0), 0, 60, 60, 2.5f, 6, s_delkakudo, 1, 40

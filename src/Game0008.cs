@@ -374,7 +374,7 @@ public class Game0008 : MonoBehaviour, IGame
         yield return new WaitForFrame(stopFlameAfterExplosion); // 敵の形態変化の世界観の盛り上げを狙った待機
         // 規定位置に移動開始
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel); // 敵の形態変化の世界観の盛り上げを狙った待機
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel); // 敵の形態変化の世界観の盛り上げを狙った待機
         enemyEnemy.mutekiJikan = 0; //無敵解除
         yield return new WaitForFrame(20); // 無敵解除後20フレーム待機しないと人の指の反応速度と反射神経で弾を撃ててしまう不具合を回避
     }

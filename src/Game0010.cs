@@ -468,7 +468,7 @@ public class Game0010 : MonoBehaviour, IGame
 
     /// <summary>
     /// Same interlude as AddAttackPhase, but with a move to MoveTo. Invulnerability ends
-    /// stopFlameAfterExplosion + stopFlameAfterInvincibleCancel frames after the move starts.
+    /// flameMoveTo + stopFlameAfterInvincibleCancel frames after the move starts.
     /// </summary>
     IEnumerator AddAttackPhaseAndMove(int stopFlameAfterExplosion, Vector3 MoveTo, int flameMoveTo, int stopFlameAfterInvincibleCancel)
     {
@@ -495,7 +495,7 @@ public class Game0010 : MonoBehaviour, IGame
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
 
         //アニメーション動かす
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0;
 
         yield return new WaitForFrame(20);

@@ -441,7 +441,7 @@ public class Game0011 : MonoBehaviour, IGame
     }
 
     /// <summary>
-    /// Interlude that also moves the boss; invulnerability ends stopFlameAfterExplosion +
+    /// Interlude that also moves the boss; invulnerability ends flameMoveTo +
     /// stopFlameAfterInvincibleCancel frames after the move starts.
     /// </summary>
     IEnumerator AddAttackPhaseAndMove(int stopFlameAfterExplosion, Vector3 MoveTo, int flameMoveTo, int stopFlameAfterInvincibleCancel)
@@ -469,7 +469,7 @@ public class Game0011 : MonoBehaviour, IGame
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
 
         //アニメーション動かす
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0;
 
         yield return new WaitForFrame(20);

@@ -569,12 +569,12 @@ public class Game0012_1 : MonoBehaviour,IGame
 
         //退避行動中
         yield return new WaitForFrame(stopFlameAfterExplosion);
-        // The move starts after the first wait. The second wait is the sum of both arguments, so
-        // invincibility lasts well past the move start.
+        // The move starts after the first wait. The second wait is the move plus
+        // stopFlameAfterInvincibleCancel, so invincibility lasts past the move's end.
         enemyEnemy.MoveFlame(0, MoveTo, 1f,  1f,flameMoveTo);
 
         //動けるように
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0f;//無敵解除
 
         //追撃無敵

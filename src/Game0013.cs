@@ -438,7 +438,7 @@ public class Game0013 : MonoBehaviour,IGame
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
 
         //動けるように
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0f;//無敵解除
 
         //追撃無敵

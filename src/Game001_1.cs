@@ -513,8 +513,8 @@ public class Game001_1 : MonoBehaviour, IGame
 
     /// <summary>
     /// This is like AddAttackPhase with a move added. After the explosion, invulnerability covers
-    /// stopFlameAfterExplosion twice plus stopFlameAfterInvincibleCancel. For example, 60, 60, 120,
-    /// 30 gives 60 + 150 frames.
+    /// stopFlameAfterExplosion, then the move plus stopFlameAfterInvincibleCancel. For example, 60,
+    /// a 120-frame move and 30 give 60 + 150 frames.
     /// </summary>
     IEnumerator AddAttackPhaseAndMove(int stopFlameAfterExplosion, Vector3 MoveTo, int flameMoveTo, int stopFlameAfterInvincibleCancel)
     {
@@ -532,7 +532,7 @@ public class Game001_1 : MonoBehaviour, IGame
         yield return new WaitForFrame(stopFlameAfterExplosion);
 
         enemyEnemy.MoveFlame(0, MoveTo, 1f, 1f, flameMoveTo);
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0f;
         yield return new WaitForFrame(20);
     }

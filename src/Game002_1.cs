@@ -369,7 +369,7 @@ public class Game002_1 : MonoBehaviour, IGame {
     // m秒かけて反転移動して停止
     enemyEnemy.MoveFlame(0, MoveTo, 1.0f, 1.0f, flameMoveTo);
     // n秒待って
-    yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+    yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
     // 無敵解除
     enemyEnemy.mutekiJikan = 0.0f;
     // 20フレーム待機

@@ -383,7 +383,7 @@ public class Game002_2 : MonoBehaviour
         yield return new WaitForFrame(stopFlameAfterExplosion);
 
         enemyEnemy.MoveFlame(0, MoveTo, 1, 1, flameMoveTo);
-        yield return new WaitForFrame(stopFlameAfterExplosion + stopFlameAfterInvincibleCancel);
+        yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel);
         enemyEnemy.mutekiJikan = 0; ;//無敵解除
         yield return new WaitForFrame(20);
     }
