@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -44,10 +43,7 @@ public class BossTests
     public void QuittingDuringTheSpawnWaitOrTheWarningLeavesJustTheMenu()
     {
         var game = new Launch(Launch.NewPrefs());
-        TextWriter error = Console.Error;
-        var log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = Launch.Logged(() =>
         {
             game.Run("1 G", "1 Return", "5", "1 Escape", "300");
             Assert.Contains("UI_Menu", game.Screen);
@@ -55,12 +51,8 @@ public class BossTests
 
             game.Run("1 Return", "60", "1 Escape", "300");
             Assert.Contains("UI_Menu", game.Screen);
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
-        Assert.DoesNotContain("Exception", log.ToString());
+        });
+        Assert.DoesNotContain("Exception", log);
     }
 
     [Fact]
@@ -93,10 +85,7 @@ public class BossTests
         Vector3 from = new Vector3(0, 2, 0);
         Action<int, int, float, int, int> shoot = (syurui, iro, size, bunkatsu, rensya) =>
             ship.ShotAllWay(syurui, iro, 1, new Vector3(size, size, 1), 1, null, from, 0f, null, Vector3.zero, 0, 0, 60, 0.1f, bunkatsu, rensya, 10);
-        TextWriter error = Console.Error;
-        var log = new StringWriter();
-        Console.SetError(log);
-        try
+        string log = Launch.Logged(() =>
         {
             shoot(730, 4, 5, 1, 1);
             shoot(710, 2, 5, 1, 1);
@@ -119,16 +108,14 @@ public class BossTests
             var angles = GameObject.FindGameObjectsWithTag("EnemyBullet").Where(b => b.name == "bulletEnShiro(Clone)")
                 .Select(b => Mathf.Round(b.transform.eulerAngles.z) % 360).Distinct().Count();
             Assert.Equal(4, angles);
-            Assert.DoesNotContain("Exception", log.ToString());
+        });
+        Assert.DoesNotContain("Exception", log);
 
-            // A version-7 purple ring has no prefab and says so.
+        // A version-7 purple ring has no prefab and says so.
+        Assert.Contains("まだ実装してないところ", Launch.Logged(() =>
+        {
             shoot(720, 2, 500, 1, 1);
             game.Run("1");
-            Assert.Contains("まだ実装してないところ", log.ToString());
-        }
-        finally
-        {
-            Console.SetError(error);
-        }
+        }));
     }
 }

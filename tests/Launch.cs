@@ -50,6 +50,17 @@ public sealed class Launch
         game.Run("400");
     }
 
+    /// <summary>Runs the action and returns what it wrote to standard error, where the game logs.</summary>
+    public static string Logged(Action run)
+    {
+        TextWriter error = Console.Error;
+        var log = new StringWriter();
+        Console.SetError(log);
+        try { run(); }
+        finally { Console.SetError(error); }
+        return log.ToString();
+    }
+
     public static Enemy Boss => GameObject.FindGameObjectsWithTag("Enemy")[0].GetComponent<Enemy>();
     public static T Get<T>(string name) => GameObject.Find(name).GetComponent<T>();
     public static string Text(string name) => Get<UnityEngine.UI.Text>(name).text;

@@ -99,17 +99,10 @@ public class ServerTests
     [Fact]
     public void ConsoleOutputFollowsItsFlag()
     {
-        TextWriter stderr = Console.Error;
-        try
+        foreach (bool on in new[] { true, false })
         {
-            foreach (bool on in new[] { true, false })
-            {
-                var captured = new StringWriter();
-                Console.SetError(captured);
-                new Launch(Launch.NewPrefs(), console: on).Run("1 N", "1 Escape");
-                Assert.Equal(on, captured.ToString().Contains("[プレイヤー名入力]プレイヤー名を入力をキャンセル"));
-            }
+            string captured = Launch.Logged(() => new Launch(Launch.NewPrefs(), console: on).Run("1 N", "1 Escape"));
+            Assert.Equal(on, captured.Contains("[プレイヤー名入力]プレイヤー名を入力をキャンセル"));
         }
-        finally { Console.SetError(stderr); }
     }
 }
