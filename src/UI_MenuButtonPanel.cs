@@ -80,12 +80,12 @@ public class UI_MenuButtonPanel : MonoBehaviour {
     public void SetLocalScore(int gameNoInt)
     {
         //ローカルスコアの取得
-        float value1 = Score.GetInstance().GetLocalHightScore2Time(gameNoInt);
-        int value2 = Score.GetInstance().GetLocalHightScore2Bombed(gameNoInt);
+        float time = Score.GetInstance().GetLocalHightScore2Time(gameNoInt);
+        int bombed = Score.GetInstance().GetLocalHightScore2Bombed(gameNoInt);
 
         // A stored best time of exactly 0 means the stage was never cleared. Every other check in
         // this class uses the same sentinel.
-        if (value1 == 0)
+        if (time == 0)
         {
             CrearTextText.text = "";
             BomberdLabelText.SetActive(false);
@@ -108,9 +108,9 @@ public class UI_MenuButtonPanel : MonoBehaviour {
             BomberdLabelText.SetActive(true);
             // The bomb count is capped at 999 on screen so the label never grows past three
             // digits.
-            if (value2 <= 999)
+            if (bombed <= 999)
             {
-                BomberdScoreTextText.text = value2.ToString() + "回";
+                BomberdScoreTextText.text = bombed.ToString() + "回";
             }
             else
             {
@@ -121,9 +121,9 @@ public class UI_MenuButtonPanel : MonoBehaviour {
             TimeLabelText.SetActive(true);
             // Times at or above 9999.9999 show a fixed 9999.999 so the text width stays bounded.
             // For example, 12.3456 shows as "12.346秒".
-            if (value1 < 9999.9999)
+            if (time < 9999.9999)
             {
-                TimeScoreTextText.text = value1.ToString("0.000") + "秒";
+                TimeScoreTextText.text = time.ToString("0.000") + "秒";
             }
             else
             {
@@ -132,7 +132,7 @@ public class UI_MenuButtonPanel : MonoBehaviour {
 
             //☆を塗る
             isStarBright(Star1Text, true);
-            if (value2 == 0)
+            if (bombed == 0)
             {
                 isStarBright(Star2Text, true);
             }
@@ -140,7 +140,7 @@ public class UI_MenuButtonPanel : MonoBehaviour {
             {
                 isStarBright(Star2Text, false);
             }
-            if (value1 <= 150f)
+            if (time <= 150f)
             {
                 isStarBright(Star3Text, true);
             }
