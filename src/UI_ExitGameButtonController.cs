@@ -93,7 +93,7 @@ public class UI_ExitGameButtonController : UI_BaseButtonController{
             return;
         }
 
-        if(buttonObjectNameGameExit.Equals(objectName)){
+        if(buttonObjectNameExitGameCancel.Equals(objectName)){
             Button2Click();
             return;
         }
@@ -128,7 +128,7 @@ public class UI_ExitGameButtonController : UI_BaseButtonController{
     /// <summary>
     /// ゲーム終了キャンセルボタンのオブジェクト名の定義
     /// </summary>
-    string buttonObjectNameGameExit = "UI_ExitGameCancel";
+    string buttonObjectNameExitGameCancel = "UI_ExitGameCancel";
 
 
 
