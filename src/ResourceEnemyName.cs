@@ -5,11 +5,11 @@ public class ResourceEnemyName {
     public string EnemyName{ get; private set; }
     public string Level{ get; private set; }
     /// <summary>
-    /// The warning argument is what EnemyName returns.
+    /// The enemyName argument is what EnemyName returns.
     /// </summary>
-    public ResourceEnemyName(string gameName, string warning, string level) {
+    public ResourceEnemyName(string gameName, string enemyName, string level) {
         this.GameName = gameName;
-        this.EnemyName = warning;
+        this.EnemyName = enemyName;
         this.Level = level;
     }
 }
