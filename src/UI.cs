@@ -211,32 +211,32 @@ public class UI : MonoBehaviour
         }
         if (Input.GetKeyDown(KeyCode.Return))
         {
-            SendInputActiveCanvas(10);
+            SendInputActiveCanvas(Const.CO.INPUT_ENTER);
             return;
         }
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            SendInputActiveCanvas(b_terrible);
+            SendInputActiveCanvas(Const.CO.INPUT_ESC);
             return;
         }
         if (Input.GetKeyDown(KeyCode.R))
         {
-            SendInputActiveCanvas(20);
+            SendInputActiveCanvas(Const.CO.INPUT_RETRY);
             return;
         }
         if (Input.GetKeyDown(KeyCode.Q))
         {
-            SendInputActiveCanvas(26);
+            SendInputActiveCanvas(Const.CO.INPUT_QUIT_GAME);
             return;
         }
         if (Input.GetKeyDown(KeyCode.M))
         {
-            SendInputActiveCanvas(b_easy);
+            SendInputActiveCanvas(Const.CO.INPUT_RETURN_MENU);
             return;
         }
         if (Input.GetKeyDown(KeyCode.C))
         {
-            SendInputActiveCanvas(25);
+            SendInputActiveCanvas(Const.CO.INPUT_CLEAR);
         }
     }
 
