@@ -487,8 +487,8 @@ public class UI : MonoBehaviour
 
         }
         //ゲーム中のオブジェクトを破棄する
-        GameObject[] otherTag = GameObject.FindGameObjectsWithTag("Game");
-        foreach (var objct in otherTag)
+        GameObject[] gameTag = GameObject.FindGameObjectsWithTag("Game");
+        foreach (var objct in gameTag)
         {
             objct.SetActive(false);
             Destroy(objct);
