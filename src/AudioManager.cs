@@ -193,25 +193,25 @@ public class AudioManager : MonoBehaviour
         // that, so slider 20 gives 0.2.
         float volume = 0.05f * UserSetSeSlider;
 
-        float vol = 0.2f * volume;
+        float vol = Const.CO.AUDIO_SE_SHOT_MAX * volume;
         shotAudioSource.volume = vol;
-        vol = 1.0f * volume;
+        vol = Const.CO.AUDIO_SE_EXPLOSION_MAX * volume;
         explosionAudioSource.volume = vol;//爆発
     }
     public void SetBgmVolume()
     {
         // Same 5% per step; every track uses the same level, with no per-track scaling.
         float volume = 0.05f * UserSetBgmSlider;
-        float vol = 1.0f * volume;
+        float vol = Const.CO.AUDIO_BGM_SELECT_MAX * volume;
         selectIntroAudioSource.volume = vol;
         selectRoopAudioSource.volume = vol;
-        vol = 1.0f * volume;
+        vol = Const.CO.AUDIO_BGM_BGM1_MAX * volume;
         bgm1IntroAudioSource.volume = vol;
         bgm1RoopAudioSource.volume = vol;
-        vol = 1.0f * volume;
+        vol = Const.CO.AUDIO_BGM_BGM2_MAX * volume;
         bgm2IntroAudioSource.volume = vol;
         bgm2RoopAudioSource.volume = vol;
-        vol = 1.0f * volume;
+        vol = Const.CO.AUDIO_BGM_BGM3_MAX * volume;
         bgm3IntroAudioSource.volume = vol;
         bgm3RoopAudioSource.volume = vol;
     }

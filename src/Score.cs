@@ -336,12 +336,12 @@ public class Score : MonoBehaviour
         if (PlayerPrefs.HasKey(Const.CO.GetPlayerPrefsBgmVolumeVersion())){
             AudioManager.GetInstance().UserSetBgmSlider = PlayerPrefs.GetInt(Const.CO.GetPlayerPrefsBgmVolumeVersion());
         }else{
-            AudioManager.GetInstance().UserSetBgmSlider = 10;
+            AudioManager.GetInstance().UserSetBgmSlider = Const.CO.AUDIO_INITIAL_BGM_VOLUME;
         }
         if (PlayerPrefs.HasKey(Const.CO.GetPlayerPrefsSeVolumeVersion())){
             AudioManager.GetInstance().UserSetSeSlider = PlayerPrefs.GetInt(Const.CO.GetPlayerPrefsSeVolumeVersion());
         }else{
-            AudioManager.GetInstance().UserSetSeSlider = 10;
+            AudioManager.GetInstance().UserSetSeSlider = Const.CO.AUDIO_INITIAL_SE_VOLUME;
         }
     }
 

@@ -113,8 +113,8 @@ public class UI_Option : MonoBehaviour {
     {
         // These assignments fire the change handlers, which apply and save both volumes. The SE
         // handler also plays its sound because IsInitialize is false here.
-        UI_OptionBgmSlider.GetComponent<Slider>().value = 10;
-        UI_OptionSeSlider.GetComponent<Slider>().value = 10;
+        UI_OptionBgmSlider.GetComponent<Slider>().value = Const.CO.AUDIO_INITIAL_BGM_VOLUME;
+        UI_OptionSeSlider.GetComponent<Slider>().value = Const.CO.AUDIO_INITIAL_SE_VOLUME;
     }
 
     public void SetInitialFocus()
