@@ -54,7 +54,7 @@ public class Score : MonoBehaviour
     /// 17 slots match the Load loop. GetGameNameToInt must return 0..16, or every lookup by game
     /// throws.
     /// </summary>
-    LocaHighlScore2[] localHighScores2 = new LocaHighlScore2[17];
+    LocaHighlScore2[] localHighScores2 = new LocaHighlScore2[Const.CO.MAX_GAME_NO];
     LocaHighlScore2 lastHightScore;
     bool timeCountDownFlag;
 
@@ -319,7 +319,7 @@ public class Score : MonoBehaviour
 
         playerPrefs = Const.CO.GetPlayerPrefsVersion() + "_";
 
-        for (int i = 0; i < 17; i ++){
+        for (int i = 0; i < Const.CO.MAX_GAME_NO; i ++){
             // Example key for game 5: the version prefix plus "_0005_Time".
             localHighScores2[i].Time = PlayerPrefs.GetFloat(playerPrefs + i.ToString("0000") + "_Time");
             localHighScores2[i].Bombed = PlayerPrefs.GetInt(playerPrefs + i.ToString("0000") + "_Bombed");

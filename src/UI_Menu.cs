@@ -287,7 +287,7 @@ public class UI_Menu : MonoBehaviour{
                 
                 // 3 columns of 7 rows give 21 slots, and this stops at 16 panels, so the last
                 // column holds 2.
-                if(listNo >= 17){// 17
+                if(listNo >= Const.CO.MAX_GAME_NO){// 17
                     break;// for文を抜ける
 
                 }else{

@@ -139,7 +139,7 @@ public class UI_ScoreBoard : MonoBehaviour
     public void SetHighScores()
     {
         // Games is indexed 1 to 16, so it needs at least 17 entries, with slot 0 never read.
-        for (int i = 1; i < 17; i++)
+        for (int i = 1; i < Const.CO.MAX_GAME_NO; i++)
         {
             // Each entry needs children named EnemyName, Time, Bombed, Date and PlayerName.
             // Otherwise Find returns null and this line throws.
