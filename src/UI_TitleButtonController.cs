@@ -62,7 +62,7 @@ public class UI_TitleButtonController : UI_BaseButtonController
     /// </summary>
     public void SetInitialFocus()
     {
-        if((GameObject)lastSelectButton == null)
+        if(lastSelectButton == null)
         {
             EventSystem.current.SetSelectedGameObject(initialSelectButton);
             initialSelectButton.GetComponent<Button>().OnSelect(null);

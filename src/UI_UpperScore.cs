@@ -77,7 +77,6 @@ public class UI_UpperScore : MonoBehaviour
             UI_UpperScoreBombedText.text = "被弾 " + bombed;
         }
 
-        bool play = GameManager.GetInstance().IsPlayNow;
         if(GameManager.GetInstance().IsPlayNow)
         {
             // Fraction of enemy HP left. Values within 0.5% of either end snap to 0 or 1, so the
@@ -92,7 +91,7 @@ public class UI_UpperScore : MonoBehaviour
             {
                 hpWariai = 1;
             }
-            hp = (int)Mathf.FloorToInt(hpSliderMaxValue * hpWariai);
+            hp = Mathf.FloorToInt(hpSliderMaxValue * hpWariai);
             UI_UpperScoreHpBarSlider.value = hp;
         }
         // The hint hides as soon as any object tagged PlayerBullet exists, meaning the player has
