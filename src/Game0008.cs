@@ -124,12 +124,12 @@ public class Game0008 : MonoBehaviour, IGame
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
             Debug.Log("phase0 flame=" + flame);
 
-            float boundaryX = 1f; // 境界X
-            float boundaryY = -2; // 境界Y
-            float heightX = 2f; // 高さX
-            float heightY = 1f; // 高さY
-            float turnRadius = 1.3f; // 旋回半径
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            float hankei = 1f; // 半径
+            float minX = -2; // 移動制限minX
+            float maxX = 2f; // 移動制限maxX
+            float minY = 1f; // 移動制限minY
+            float maxY = 1.3f; // 移動制限maxY
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame);
             // 移動の向きに合わせて機体を回転
             if (MoveToPos.x < enemy.transform.position.x)
@@ -181,12 +181,12 @@ public class Game0008 : MonoBehaviour, IGame
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
-            float boundaryX = 1f; // 境界X
-            float boundaryY = -2; // 境界Y
-            float heightX = 2f; // 高さX
-            float heightY = 1f; // 高さY
-            float turnRadius = 1.3f; // 旋回半径
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            float hankei = 1f; // 半径
+            float minX = -2; // 移動制限minX
+            float maxX = 2f; // 移動制限maxX
+            float minY = 1f; // 移動制限minY
+            float maxY = 1.3f; // 移動制限maxY
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             // One move spans both shots: flame * 2 + wait, e.g. 100 * 2 + 60 = 260 frames.
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame * 2 + wait);
             // 移動は２回に分けて実施する
@@ -263,12 +263,12 @@ public class Game0008 : MonoBehaviour, IGame
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
-            float boundaryX = 1f; // 境界X
-            float boundaryY = -1.5f; // 境界Y
-            float heightX = 1.5f; // 高さX
-            float heightY = 1.5f; // 高さY
-            float turnRadius = 1.8f; // 旋回半径
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            float hankei = 1f; // 半径
+            float minX = -1.5f; // 移動制限minX
+            float maxX = 1.5f; // 移動制限maxX
+            float minY = 1.5f; // 移動制限minY
+            float maxY = 1.8f; // 移動制限maxY
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
 
             // nFlame移動量が少ない →　敵移動先を1秒減らし+機体角度変換で対応する
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame - wait);

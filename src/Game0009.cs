@@ -119,12 +119,12 @@ public class Game0009 : MonoBehaviour, IGame
             // wait before the smooth stop.
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
-            float boundaryX = 2f; // 境界X
-            float boundaryY = -2; // 境界Y
-            float heightX = 2f; // 高さX
-            float heightY = 1f; // 高さY
-            float turnRadius = 1.3f; // 旋回半径
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            float hankei = 2f; // 半径
+            float minX = -2; // 移動制限minX
+            float maxX = 2f; // 移動制限maxX
+            float minY = 1f; // 移動制限minY
+            float maxY = 1.3f; // 移動制限maxY
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame);
             // 移動の向きに合わせて機体を回転
             if (MoveToPos.x < enemy.transform.position.x)
@@ -166,14 +166,14 @@ public class Game0009 : MonoBehaviour, IGame
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
-            float boundaryX = 1.5f; // 境界X
-            float boundaryY = -2; // 境界Y
-            float heightX = 2f; // 高さX
-            float heightY = -0.2f; // 高さY
-            // The negative heightY and small turn radius keep the phase-1 moves short.
-            float turnRadius = 0.1f; // 旋回半径
+            float hankei = 1.5f; // 半径
+            float minX = -2; // 移動制限minX
+            float maxX = 2f; // 移動制限maxX
+            float minY = -0.2f; // 移動制限minY
+            // The negative minY and small maxY keep the phase-1 moves short.
+            float maxY = 0.1f; // 移動制限maxY
 
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame);
             // 移動の向きに合わせて機体を回転
             if (MoveToPos.x < enemy.transform.position.x)
@@ -220,13 +220,13 @@ public class Game0009 : MonoBehaviour, IGame
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
-            float boundaryX = 1.5f; // 境界X
-            float boundaryY = -1.5f; // 境界Y
-            float heightX = 1.5f; // 高さX
-            float heightY = 0f; // 高さY
-            float turnRadius = 0.3f;  // 旋回半径
+            float hankei = 1.5f; // 半径
+            float minX = -1.5f; // 移動制限minX
+            float maxX = 1.5f; // 移動制限maxX
+            float minY = 0f; // 移動制限minY
+            float maxY = 0.3f;  // 移動制限maxY
 
-            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, boundaryX, boundaryY, heightX, heightY, turnRadius);
+            Vector2 MoveToPos = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, MoveToPos, 1f, 1f, flame);
             // 移動の向きに合わせて機体を回転
             if (MoveToPos.x < enemy.transform.position.x)

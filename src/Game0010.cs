@@ -275,8 +275,8 @@ public class Game0010 : MonoBehaviour, IGame
         float r = 0.5f;
         float width_x_min = -2f;
         float width_x_max = 2f;
-        float height_y_top = 1.8f;
-        float height_y_bottom = 1.5f;
+        float height_y_min = 1.8f;
+        float height_y_max = 1.5f;
         do
         {
             #region 登場演出　残弾
@@ -294,11 +294,11 @@ public class Game0010 : MonoBehaviour, IGame
             r = 1f;
             width_x_min = -2f;
             width_x_max = 2f;
-            height_y_top = 1.5f;
-            // Top is 1.5 and bottom is 1.8, the reverse of the initial values; these are passed to
-            // RanadomHankei in this order.
-            height_y_bottom = 1.8f;
-            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_top, height_y_bottom);
+            height_y_min = 1.5f;
+            // The min is 1.5 and the max is 1.8, the reverse of the initial values; these are
+            // passed to RanadomHankei in this order.
+            height_y_max = 1.8f;
+            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_min, height_y_max);
             enemyEnemy.MoveFlame(0, idouSaki, 1f, 1f, 30);
             #endregion
 
@@ -345,8 +345,8 @@ public class Game0010 : MonoBehaviour, IGame
         float r = 0.5f;
         float width_x_min = -2f;
         float width_x_max = 2f;
-        float height_y_top = 1.8f;
-        float height_y_bottom = 1.5f;
+        float height_y_min = 1.8f;
+        float height_y_max = 1.5f;
 
         int moveRoopCount = 2;
         int stopRoopCount = 15;
@@ -359,9 +359,9 @@ public class Game0010 : MonoBehaviour, IGame
             r = 1f;
             width_x_min = -2f;
             width_x_max = 2f;
-            height_y_top = 1.5f;
-            height_y_bottom = 1.8f;
-            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_top, height_y_bottom);
+            height_y_min = 1.5f;
+            height_y_max = 1.8f;
+            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_min, height_y_max);
 
             // @@停止
             for (int i = 0; i < stopRoopCount; i++)

@@ -258,8 +258,8 @@ public class Game0011 : MonoBehaviour, IGame
         float r = 0.5f;
         float width_x_min = -2f;
         float width_x_max = 2f;
-        float height_y_top = 1.8f;
-        float height_y_bottom = 1.5f;
+        float height_y_min = 1.8f;
+        float height_y_max = 1.5f;
         while (true)
         {
             #region 登場演出　残弾
@@ -270,9 +270,9 @@ public class Game0011 : MonoBehaviour, IGame
             r = 1f;
             width_x_min = -2f;
             width_x_max = 2f;
-            height_y_top = 1.5f;
-            height_y_bottom = 1.8f;
-            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_top, height_y_bottom);
+            height_y_min = 1.5f;
+            height_y_max = 1.8f;
+            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_min, height_y_max);
             int shotType = 110;
             shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
             // The shot is fired before the move begins, so it leaves from the current position.
@@ -324,8 +324,8 @@ public class Game0011 : MonoBehaviour, IGame
         float r = 0.5f;
         float width_x_min = -2f;
         float width_x_max = 2f;
-        float height_y_top = 1.8f;
-        float height_y_bottom = 1.5f;
+        float height_y_min = 1.8f;
+        float height_y_max = 1.5f;
 
         int moveRoopCount = 5;
         int stopRoopCount = 30;
@@ -340,9 +340,9 @@ public class Game0011 : MonoBehaviour, IGame
             r = 1f;
             width_x_min = -2f;
             width_x_max = 2f;
-            height_y_top = 1.5f;
-            height_y_bottom = 1.8f;
-            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_top, height_y_bottom);
+            height_y_min = 1.5f;
+            height_y_max = 1.8f;
+            Vector2 idouSaki = ma.RanadomHankei(enemy.transform.position, r, width_x_min, width_x_max, height_y_min, height_y_max);
 
             // @@停止
             for (int i = 0; i < stopRoopCount; i++)

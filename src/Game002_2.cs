@@ -202,9 +202,9 @@ public class Game002_2 : MonoBehaviour
             Debug.Log("Rank1のshotのflame=" + flame);
 
             //ランダム移動
-            float spaceX = 1F;
+            float hankei = 1F;
             float minX = -1.5F, maxX = 1.5F, minY = 1.5F, maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             // The move lasts as long as the shot pattern, so both end together.
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
@@ -253,11 +253,11 @@ public class Game002_2 : MonoBehaviour
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 
             //ランダム移動
-            float spaceX = 1F;
+            float hankei = 1F;
             float minX = -1.5F, maxX = 1.5F, minY = 1.5F, maxY = 1.8F;
 
             //重要 回転時間中に移動する
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 

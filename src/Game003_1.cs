@@ -178,10 +178,10 @@ public class Game003_1 : MonoBehaviour
 
 
             //ランダム移動
-            float spaceX = 1F;
+            float hankei = 1F;
             float minX = -2F, maxX = 2F, minY = 1.5F, maxY = 1.8F;
-            // A wide random hop (spaceX 1) for shotA. The shotB rounds use 0.3 for small drifts.
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            // A wide random hop (hankei 1) for shotA. The shotB rounds use 0.3 for small drifts.
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -217,9 +217,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
             //回転開始
@@ -252,9 +252,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
             //回転開始
@@ -296,9 +296,9 @@ public class Game003_1 : MonoBehaviour
 
 
             //ランダム移動
-            float spaceX = 1F;
+            float hankei = 1F;
             float minX = -2F, maxX = 2F, minY = 1.5F, maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -341,9 +341,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -375,9 +375,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -432,9 +432,9 @@ public class Game003_1 : MonoBehaviour
             Debug.Log("Rank2 白円弾のflame=" + flame);
 
             //ランダム移動
-            float spaceX = 1F;
+            float hankei = 1F;
             float minX = -2F, maxX = 2F, minY = 1.5F, maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -464,9 +464,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 
@@ -497,9 +497,9 @@ public class Game003_1 : MonoBehaviour
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 
-            spaceX = 0.3F;
+            hankei = 0.3F;
             minX = -2F; maxX = 2F; minY = 1.5F; maxY = 1.8F;
-            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, spaceX, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei((Vector2)enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
 
 

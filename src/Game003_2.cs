@@ -147,7 +147,7 @@ public class Game003_2 : MonoBehaviour, IGame {
         int shotA = 12;
         int shotB = 22;
         int smoothStopWait;
-        float xRandom;
+        float hankei;
         float minX;
         float maxX;
         float minY;
@@ -163,14 +163,14 @@ public class Game003_2 : MonoBehaviour, IGame {
             // all use that length, so the boss stops moving when the barrage ends.
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
             //移動
-            xRandom = 1f;
+            hankei = 1f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            // Picks a target within xRandom of the current position, limited to x in [-2, 2] and y
+            // Picks a target within hankei of the current position, limited to x in [-2, 2] and y
             // in [1.5, 1.8], so the boss keeps drifting near the top of the area.
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(1080);//1080＝360×3
@@ -204,12 +204,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(81);
@@ -240,12 +240,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(81);
@@ -281,12 +281,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             wait = 50;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
             //移動
-            xRandom = 1.0f;
+            hankei = 1.0f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(1080);//1080＝360×3
@@ -320,12 +320,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(flame);
@@ -360,12 +360,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(flame);
@@ -404,12 +404,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             wait = 50;
             flame = shot.Shot(flame, shotA, phase, enemy, jiki);
             //移動
-            xRandom = 1.0f;
+            hankei = 1.0f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(1080);//1080＝360×3
@@ -442,12 +442,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(flame);
@@ -483,12 +483,12 @@ public class Game003_2 : MonoBehaviour, IGame {
             smoothStopWait = 20;
             flame = shot.Shot(flame, shotB, phase, enemy, jiki);
             //移動
-            xRandom = 0.3f;
+            hankei = 0.3f;
             minX = -2.0f;
             maxX = 2.0f;
             minY = 1.5f;
             maxY = 1.8f;
-            moveToPosition = ma.RanadomHankei(enemy.transform.position, xRandom, minX, maxX, minY, maxY);
+            moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             enemyEnemy.MoveFlame(0, moveToPosition, 1, 1, flame);
             //回転開始
             enemyEnemy.StartLeftRotation(flame);

@@ -180,12 +180,12 @@ public class Game003_3 : MonoBehaviour,IGame
 				// below all use that value.
 				flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 			{
-				float KakudoHaba = 1.0f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 1.0f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(3 * 360);
@@ -223,12 +223,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(81);
@@ -269,12 +269,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(81);
@@ -319,12 +319,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			wait = 50;
 				flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 			{
-				float KakudoHaba = 1.0f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 1.0f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(3 * 360);
@@ -362,12 +362,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			// Here the spin amount is the pattern length, so longer patterns turn further.
@@ -409,12 +409,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 				flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(flame);

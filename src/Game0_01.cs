@@ -194,12 +194,12 @@ public class Game0_01 : MonoBehaviour, IGame
     {
         //本体が横移動しながら攻撃
         int coolTime = 0;
-        float randomYMinUpPosition = 0.5f;
-        float randomYMinDownPosition = -2;
-        float randomYMaxUpPosition = 2;
-        float randomXMinHankei = 1.8f;
+        float hankei = 0.5f;
+        float minX = -2;
+        float maxX = 2;
+        float minY = 1.8f;
         // These starting values are overwritten inside the loop before first use.
-        float randomXMaxHankei = 1.5f;
+        float maxY = 1.5f;
         int autoAimOfFramePerLap = 240;
 
         enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
@@ -209,14 +209,14 @@ public class Game0_01 : MonoBehaviour, IGame
         while (phase == this.workPhase)
         {
             enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
-            randomYMinUpPosition = 0.5f;
-            randomYMinDownPosition = -2;
-            randomYMaxUpPosition = 2;
-            randomXMinHankei = 1.5f;
-            randomXMaxHankei = 1.8f;
+            hankei = 0.5f;
+            minX = -2;
+            maxX = 2;
+            minY = 1.5f;
+            maxY = 1.8f;
             
 
-            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, randomYMinUpPosition, randomYMinDownPosition, randomYMaxUpPosition, randomXMinHankei, randomXMaxHankei);
+            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             coolTime = shot.Shot(this.shotStartFlame, 0, phase, enemy, jiki);
             // The move is 100 frames shorter than the cooldown, so the boss settles before the
             // next shot. A cooldown of 100 or less gives a duration of zero or below.
@@ -241,11 +241,11 @@ public class Game0_01 : MonoBehaviour, IGame
     {
         //本体が横移動しながら攻撃
         int coolTime = 0;
-        float randomYMinUpPosition = 0.5f;
-        float randomYMinDownPosition = -2;
-        float randomYMaxUpPosition = 2;
-        float randomXMinHankei = 1.8f;
-        float randomXMaxHankei = 1.5f;
+        float hankei = 0.5f;
+        float minX = -2;
+        float maxX = 2;
+        float minY = 1.8f;
+        float maxY = 1.5f;
         int autoAimOfFramePerLap = 240;
 
         enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
@@ -255,14 +255,14 @@ public class Game0_01 : MonoBehaviour, IGame
         while (phase == this.workPhase)
         {
             enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
-            randomYMinUpPosition = 0.5f;
-            randomYMinDownPosition = -2;
-            randomYMaxUpPosition = 2;
-            randomXMinHankei = 1.5f;
-            randomXMaxHankei = 1.8f;
+            hankei = 0.5f;
+            minX = -2;
+            maxX = 2;
+            minY = 1.5f;
+            maxY = 1.8f;
 
 
-            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, randomYMinUpPosition, randomYMinDownPosition, randomYMaxUpPosition, randomXMinHankei, randomXMaxHankei);
+            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             coolTime = shot.Shot(this.shotStartFlame, 0, phase, enemy, jiki);
             // Same as phase 1 but the move is 70 frames shorter than the cooldown, so the boss
             // keeps moving for more of the volley.

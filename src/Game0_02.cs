@@ -170,12 +170,12 @@ public class Game0_02 : MonoBehaviour, IGame
     {
 
         int coolTime = 0;
-        float randomYMinUpPosition = 0.5f;
-        float randomYMinDownPosition = -2;
-        float randomYMaxUpPosition = 2;
-        float randomXMinHankei = 1.8f;
-        // The loop overwrites these starting values, and the upper Y bound becomes 0.3 there.
-        float randomXMaxHankei = 1.5f;
+        float hankei = 0.5f;
+        float minX = -2;
+        float maxX = 2;
+        float minY = 1.8f;
+        // The loop overwrites these starting values, and hankei becomes 0.3 there.
+        float maxY = 1.5f;
         int autoAimOfFramePerLap = 120;
 
         enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
@@ -192,12 +192,12 @@ public class Game0_02 : MonoBehaviour, IGame
 
             myCoolTime = 30;
             enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
-            randomYMinUpPosition = 0.3f;
-            randomYMinDownPosition = -2;
-            randomYMaxUpPosition = 2;
-            randomXMinHankei = 1.5f;
-            randomXMaxHankei = 1.8f;
-            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, randomYMinUpPosition, randomYMinDownPosition, randomYMaxUpPosition, randomXMinHankei, randomXMaxHankei);
+            hankei = 0.3f;
+            minX = -2;
+            maxX = 2;
+            minY = 1.5f;
+            maxY = 1.8f;
+            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             // The move time equals the wait that follows, so each drift ends before the next shot.
             enemyEnemy.MoveFlame(0, movePoint, 1, 1, (myCoolTime));
 
@@ -217,23 +217,23 @@ public class Game0_02 : MonoBehaviour, IGame
         //本体が横移動しながら攻撃
         int coolTime = 0;
         int myCoolTime;
-        float randomYMinUpPosition = 0.5f;
-        float randomYMinDownPosition = -2;
-        float randomYMaxUpPosition = 2;
-        float randomXMinHankei = 1.8f;
-        float randomXMaxHankei = 1.5f;
+        float hankei = 0.5f;
+        float minX = -2;
+        float maxX = 2;
+        float minY = 1.8f;
+        float maxY = 1.5f;
 
         do
         {
             int autoAimOfFramePerLap = 240;
             enemyEnemy.StartAutoAimToPlayer(autoAimOfFramePerLap);
 
-            randomYMinUpPosition = 0.5f;
-            randomYMinDownPosition = -2;
-            randomYMaxUpPosition = 2;
-            randomXMinHankei = 1.5f;
-            randomXMaxHankei = 1.8f;
-            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, randomYMinUpPosition, randomYMinDownPosition, randomYMaxUpPosition, randomXMinHankei, randomXMaxHankei);
+            hankei = 0.5f;
+            minX = -2;
+            maxX = 2;
+            minY = 1.5f;
+            maxY = 1.8f;
+            Vector2 movePoint = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             myCoolTime = 20;
 
             coolTime = shot.Shot(this.shotStartFlame, 0, phase, enemy, jiki);
@@ -247,12 +247,12 @@ public class Game0_02 : MonoBehaviour, IGame
 
             if (phase != this.workPhase) yield break;
 
-            randomYMinUpPosition = 0.5f;
-            randomYMinDownPosition = -2;
-            randomYMaxUpPosition = 2;
-            randomXMinHankei = 1.5f;
-            randomXMaxHankei = 1.8f;
-            movePoint = ma.RanadomHankei(enemy.transform.position, randomYMinUpPosition, randomYMinDownPosition, randomYMaxUpPosition, randomXMinHankei, randomXMaxHankei);
+            hankei = 0.5f;
+            minX = -2;
+            maxX = 2;
+            minY = 1.5f;
+            maxY = 1.8f;
+            movePoint = ma.RanadomHankei(enemy.transform.position, hankei, minX, maxX, minY, maxY);
             myCoolTime = 100;
 
             coolTime = shot.Shot(this.shotStartFlame, 1, phase, enemy, jiki);
