@@ -75,9 +75,9 @@ public class Game0008 : MonoBehaviour, IGame
         int MoveIndex = 0;
         // The move takes as many frames as the wait that follows, so the boss arrives just as the
         // second entrance stage ends.
-        int MoveToPosition = nextKaimakuPhaseFlame[1];
+        int MoveToFlame = nextKaimakuPhaseFlame[1];
         Vector3 MoveToAbsPostion = new Vector3(0, 1.7f, 0);
-        enemyEnemy.MoveFlame(MoveIndex, MoveToAbsPostion, 1f, 1f, MoveToPosition);
+        enemyEnemy.MoveFlame(MoveIndex, MoveToAbsPostion, 1f, 1f, MoveToFlame);
 
         // 開幕処理 途中フェイズ変更になったらストップ
         // ループ判定

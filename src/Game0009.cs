@@ -72,11 +72,11 @@ public class Game0009 : MonoBehaviour, IGame
         }//ループ
          // 敵の移動
         int MoveIndex = 0;
-        int MoveToPosition = nextKaimakuPhaseFlame[1];
+        int MoveToFlame = nextKaimakuPhaseFlame[1];
         Vector3 MoveToAbsPostion = new Vector3(0, 1.7f, 0);
         // The move takes as many frames as the second entrance stage, 200, so the boss arrives as
         // that wait ends.
-        enemyEnemy.MoveFlame(MoveIndex, MoveToAbsPostion, 1f, 1f, MoveToPosition);
+        enemyEnemy.MoveFlame(MoveIndex, MoveToAbsPostion, 1f, 1f, MoveToFlame);
 
         // 開幕処理 途中フェイズ変更になったらストップ
         // ループ判定

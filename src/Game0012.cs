@@ -521,10 +521,10 @@ public class Game0012 : MonoBehaviour, IGame
         }
         yield return  StartCoroutine (enemyEnemy.ExplosionHalf ());
         yield return new WaitForFrame(stopFlameAfterExplosion);
-        int toBossa = 0;
+        int startFlame = 0;
         float dumpingAmount = 1.0f; // Dampingを使ったMovePatternのパラメータ、とりあえず極大。今回使わない。
         float postsmoothDelayTime = 1.0f; // Dampingを使ったMovePatternのパラメータ、とりあえず極大。今回使わない。
-        enemyEnemy.MoveFlame(toBossa, MoveTo, dumpingAmount, postsmoothDelayTime, flameMoveTo);
+        enemyEnemy.MoveFlame(startFlame, MoveTo, dumpingAmount, postsmoothDelayTime, flameMoveTo);
         // The move was started without waiting, so this single wait covers both the move and the
         // hold after it.
         yield return new WaitForFrame(flameMoveTo + stopFlameAfterInvincibleCancel); // stopFlameAfterExplosionと同系列のパラメータにする。

@@ -94,11 +94,11 @@ public class Game002_2 : MonoBehaviour
         }
 
         //前進移動
-        int phaseA = 0;
+        int startFlame = 0;
         int flameA = nextKaimakuPhaseFlame[1];
         Vector3 v = new Vector3(0, 1.7F, 0);
         // The move duration equals the frames waited below, so the boss arrives as the wait ends.
-        enemyEnemy.MoveFlame(phaseA, v, 1, 1, flameA);
+        enemyEnemy.MoveFlame(startFlame, v, 1, 1, flameA);
 
         for (int i = 0; i < nextKaimakuPhaseFlame[1]; i++)
         {

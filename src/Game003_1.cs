@@ -114,11 +114,11 @@ public class Game003_1 : MonoBehaviour
         }
 
         //前進移動
-        int phaseA = 0;
+        int startFlame = 0;
         int flameA = nextKaimakuPhaseFlame[1];
         Vector3 v = new Vector3(0, 1.7F, 0);
         // The move duration matches the wait below, so the boss arrives as the wait ends.
-        enemyEnemy.MoveFlame(phaseA, v, 1, 1, flameA);
+        enemyEnemy.MoveFlame(startFlame, v, 1, 1, flameA);
 
         for (int i = 0; i < nextKaimakuPhaseFlame[1]; i++)
         {

@@ -129,12 +129,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			}
 			yield return new WaitForEndOfFrame();
 		}
-		int flame1 = 0;
-		int flame1_1 = nextKaimakuPhaseFlame[1];
-		Vector3 moveTo1 = new Vector3(0.0f,1.7f,0.0f);
+		int startFlame = 0;
+		int flameMoveTo = nextKaimakuPhaseFlame[1];
+		Vector3 moveTo = new Vector3(0.0f,1.7f,0.0f);
 		// The move lasts exactly as long as the second wait, so the boss arrives when that wait
 		// ends.
-		enemyEnemy.MoveFlame(flame1, moveTo1, 1.0f, 1.0f, flame1_1);
+		enemyEnemy.MoveFlame(startFlame, moveTo, 1.0f, 1.0f, flameMoveTo);
 		for (int i = 0;i < nextKaimakuPhaseFlame[1];i++)
 		{
 			if(phase > 2)
