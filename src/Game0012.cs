@@ -199,10 +199,10 @@ public class Game0012 : MonoBehaviour, IGame
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 70));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。
 
-                int speed = 100;
+                int shotType = 100;
                 // The current phase is passed to the shot component, which may vary the pattern by
                 // phase. shotStartFlame stays at 0 throughout.
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
             }
 
             //ボスを止める・なめらかに止まる
@@ -221,8 +221,8 @@ public class Game0012 : MonoBehaviour, IGame
 
 
             {
-                int speed = 110;
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                int shotType = 110;
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
 
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 70));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。
@@ -366,8 +366,8 @@ public class Game0012 : MonoBehaviour, IGame
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 10));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。
 
-                int speed = 100;
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                int shotType = 100;
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
             }
 
             // ボスを止める・なめらかに止まる
@@ -382,8 +382,8 @@ public class Game0012 : MonoBehaviour, IGame
 
             for (i = 0; i < 10; i++) // 左右へジグザグ弾
             {// これからジグザグ攻撃１０回やる
-                int speed = 110;
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                int shotType = 110;
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
 
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 35));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。
@@ -428,8 +428,8 @@ public class Game0012 : MonoBehaviour, IGame
 
             for (int i = 0; i < 18; i++)
             {
-                int speed = 100;
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                int shotType = 100;
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
 
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 10));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。
@@ -445,8 +445,8 @@ public class Game0012 : MonoBehaviour, IGame
 
             for (int i = 0; i < 30; i++) // これから放射攻撃３０回やる
             {
-                int speed = 110;
-                shot.Shot(shotStartFlame, speed, phase, enemy, jiki);
+                int shotType = 110;
+                shot.Shot(shotStartFlame, shotType, phase, enemy, jiki);
 
                 yield return StartCoroutine(WaitUntilNextPhase(workPhase, 10));
                 if (phase != workPhase) { yield break; } // 被弾して、ゲーム進行した経過を見て、このフェーズを抜ける。

@@ -172,10 +172,10 @@ public class Game0013 : MonoBehaviour,IGame
     IEnumerator Phase0()
     {
         int schedule = 999;//dummy ここ
-        int flame = 999;//dummy
+        int dummy = 999;//dummy
         for (int i = 0; i<1; i++){//最初はガトリングがさらに早くなった
             schedule = 0;//ここ
-            schedule = shot.Shot(schedule, 100, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 100, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;
@@ -207,7 +207,7 @@ public class Game0013 : MonoBehaviour,IGame
         // change, so at most one extra check is skipped.
         do{//本番
              schedule = 0;
-            schedule = shot.Shot(schedule, 110, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 110, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;
@@ -235,10 +235,10 @@ public class Game0013 : MonoBehaviour,IGame
     IEnumerator Phase1()
     {
         int schedule = 999;//dummy ここ
-        int flame = 999;//dummy
+        int dummy = 999;//dummy
         for (int i = 0; i<1; i++){//最初はガトリングがさらに早くなった
             schedule = 0;//ここ
-            schedule = shot.Shot(schedule, 200, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 200, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;
@@ -264,7 +264,7 @@ public class Game0013 : MonoBehaviour,IGame
         }
         do{
              schedule = 0;
-            schedule = shot.Shot(schedule, 210, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 210, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;
@@ -292,13 +292,13 @@ public class Game0013 : MonoBehaviour,IGame
     IEnumerator Phase2()
     {
         int schedule = 999;//dummy ここ
-        int flame = 999;//dummy
+        int dummy = 999;//dummy
         for (int i = 0; i<1; i++){//最初はガトリングがさらに早くなった
             schedule = 0;//ここ
             // Chained calls: each Shot starts from the schedule the previous one returned, so the
             // move and wait cover both patterns.
-            schedule = shot.Shot(schedule, 100, flame, enemy, jiki);//スケジュール
-            schedule = shot.Shot(schedule, 200, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 100, dummy, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 200, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;
@@ -324,8 +324,8 @@ public class Game0013 : MonoBehaviour,IGame
         }
         do{
              schedule = 0;
-            schedule = shot.Shot(schedule, 110, flame, enemy, jiki);//スケジュール
-            schedule = shot.Shot(schedule, 210, flame, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 110, dummy, enemy, jiki);//スケジュール
+            schedule = shot.Shot(schedule, 210, dummy, enemy, jiki);//スケジュール
             hankei = 1.5f;
             minX = -2f;
             maxX = 2f;

@@ -67,7 +67,7 @@ public class Game002_1 : MonoBehaviour, IGame {
     // the entrance stays in effect.
     enemyEnemy.SetMoveLimit(-3.0f, 3.0f, -3.0f, 3.0f);
 
-    int flag = 0;
+    int shotFlame = 0;
     // 点滅
     enemyEnemy.StartSmoothBlinkMinMaxMaxMin(60);
     
@@ -107,7 +107,7 @@ public class Game002_1 : MonoBehaviour, IGame {
     enemyEnemy.mutekiJikan = 0.0f;
     // 移動制限処理
     enemyEnemy.SetMoveLimit(-3.0f, 3.0f, -3.0f, 3.0f);
-    flag = 0;
+    shotFlame = 0;
     this.ma.OutputLog2(1, this.gamenName + this.name + "開始");
 
     this.shot = enemy.GetComponent<IEnemyShot>();
@@ -122,11 +122,11 @@ public class Game002_1 : MonoBehaviour, IGame {
     // spin for 250 frames, then a stop plus 100 frames. Every wait exits as soon as phase is above
     // 0.
     do {
-      flag = 0;
+      shotFlame = 0;
       wait = 100;
-      // The returned frame count is stored in flag, but phase 0 never uses it, and the cycle
-      // length comes only from the fixed waits.
-      flag = this.shot.Shot(flag, shotA, this.phase, this.enemy, this.jiki);
+      // The returned frame count is stored in shotFlame, but phase 0 never uses it, and the
+      // cycle length comes only from the fixed waits.
+      shotFlame = this.shot.Shot(shotFlame, shotA, this.phase, this.enemy, this.jiki);
       
       // 回転
       enemyEnemy.StartRightRotation(1060);
@@ -179,9 +179,9 @@ public class Game002_1 : MonoBehaviour, IGame {
     // Phase 1 loop: spin 1420 with a random move. wait is 70 and the spin segments last 340
     // frames.
     do {
-      flag = 0;
+      shotFlame = 0;
       wait = 70;
-      flag = this.shot.Shot(flag, shotA, this.phase, this.enemy, this.jiki);
+      shotFlame = this.shot.Shot(shotFlame, shotA, this.phase, this.enemy, this.jiki);
       
       // 回転
       enemyEnemy.StartRightRotation(1420);
@@ -193,9 +193,9 @@ public class Game002_1 : MonoBehaviour, IGame {
       float minY = 1.5f;
       float maxY = 1.8f;
       pos1 = ma.RanadomHankei((Vector2)this.enemy.transform.position, hankei, minX, maxX, minY, maxY);
-      // The move starts at flag/3 and lasts flag frames. Example: flag 90 gives a start at frame
-      // 30. The division is integer before FloorToInt.
-      enemyEnemy.MoveFlame(Mathf.FloorToInt(flag/3), pos1, 1.0f, 1.0f, flag);
+      // The move starts at shotFlame/3 and lasts shotFlame frames. Example: shotFlame 90 gives a
+      // start at frame 30. The division is integer before FloorToInt.
+      enemyEnemy.MoveFlame(Mathf.FloorToInt(shotFlame/3), pos1, 1.0f, 1.0f, shotFlame);
       for (int i = 0; i < 360-smoothStopFlame; i++) {
         if (phase > 1) {
           break;
@@ -246,9 +246,9 @@ public class Game002_1 : MonoBehaviour, IGame {
     // Phase 2 loop: spin 500, segments of 110 frames, a smooth stop with no extra hold in the
     // middle, and wait 50 at the end.
     do {
-      flag = 0;
+      shotFlame = 0;
       wait = 50;
-      flag = this.shot.Shot(flag, shotA, this.phase, this.enemy, this.jiki);
+      shotFlame = this.shot.Shot(shotFlame, shotA, this.phase, this.enemy, this.jiki);
       
       // 回転
       enemyEnemy.StartRightRotation(500);
@@ -260,8 +260,8 @@ public class Game002_1 : MonoBehaviour, IGame {
       float minY = 1.5f;
       float maxY = 1.8f;
       pos1 = ma.RanadomHankei((Vector2)this.enemy.transform.position, hankei, minX, maxX, minY, maxY);
-      // Here the move starts at flag/4. Example: flag 120 gives a start at frame 30.
-      enemyEnemy.MoveFlame(Mathf.FloorToInt(flag/4), pos1, 1.0f, 1.0f, flag);
+      // Here the move starts at shotFlame/4. Example: shotFlame 120 gives a start at frame 30.
+      enemyEnemy.MoveFlame(Mathf.FloorToInt(shotFlame/4), pos1, 1.0f, 1.0f, shotFlame);
       for (int i = 0; i < 130-smoothStopFlame; i++) {
         if (phase > 2) {
           break;

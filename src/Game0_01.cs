@@ -170,11 +170,11 @@ public class Game0_01 : MonoBehaviour, IGame
         while (phase == this.workPhase)
         {
             // Extra frames added to pattern 0's cooldown before pattern 1 fires.
-            int SuefenStop = 20;
+            int myCoolTime = 20;
             // The return value of Shot is used as the number of frames to wait before the next
             // step.
             coolTime = shot.Shot(this.shotStartFlame, 0, phase, enemy, jiki);
-            yield return StartCoroutine(WaitUntilNextPhase(workPhase, coolTime + SuefenStop));
+            yield return StartCoroutine(WaitUntilNextPhase(workPhase, coolTime + myCoolTime));
 
             if (phase != this.workPhase) yield break;
             coolTime = shot.Shot(this.shotStartFlame, 1, phase, enemy, jiki);
