@@ -98,8 +98,8 @@ public class Game0013 : MonoBehaviour,IGame
         //下から上に上昇する
         ma.OutputLog2(1, gamenName + "開幕処理開始");
         enemyEnemy.mutekiJikan = 999f;//無敵時間
-        // Limits are lifted only while the boss is invincible during the entrance, and line 684
-        // restores them.
+        // Limits are lifted only while the boss is invincible during the entrance, and the
+        // SetMoveLimit after the entrance restores them.
         enemyEnemy.SetMoveLimit(-999, 999, -999, 999);//動きを制限しない(必要)//無敵時間中の移動時にの範囲外に行くエラー表示対策
         for (int i = 0; i < nextKaimakuPhaseFlame[0]; i++)
         {
