@@ -5,7 +5,7 @@ using Property;
 
 public class Player : MonoBehaviour
 {
-    private string gameName = "[プレイヤー]";
+    private string gamenName = "[プレイヤー]";
 
     private float shotSpeed = 15.0f;
 
@@ -38,11 +38,11 @@ public class Player : MonoBehaviour
     private Vector3 tyottoMigi = new Vector3(0.09f, 0, 0);
 
     /// <summary>
-    /// Scale for the outer shots; scaleEwo is used for the inner four.
+    /// Scale for the outer shots; scaleInner is used for the inner four.
     /// </summary>
-    private Vector3 one = new Vector3(0.20f, 0.40f, 1);
+    private Vector3 scaleOuter = new Vector3(0.20f, 0.40f, 1);
 
-    private Vector3 scaleEwo = new Vector3(0.40f, 0.40f, 1.0f);
+    private Vector3 scaleInner = new Vector3(0.40f, 0.40f, 1.0f);
 
     public float speed;
 
@@ -115,13 +115,13 @@ public class Player : MonoBehaviour
         x = Input.GetAxisRaw("Move LeftRight (joystick analog)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY ANA x=" + x.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY ANA x=" + x.ToString("0.00"));
         }
         //ゲームパッド左右の十字キー
         xDigital = Input.GetAxis("Move LeftRight (joystick digital)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY DIG x=" + xDigital.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY DIG x=" + xDigital.ToString("0.00"));
         }
         // Priority per axis: keyboard overrides the digital pad, which overrides the analog stick;
         // zero means no input.
@@ -133,7 +133,7 @@ public class Player : MonoBehaviour
         xKeyboard = Input.GetAxis("Move LeftRight (keyboard)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY KEY x=" + xKeyboard.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY KEY x=" + xKeyboard.ToString("0.00"));
         }
         if (xKeyboard != 0)
         {
@@ -144,13 +144,13 @@ public class Player : MonoBehaviour
         y = Input.GetAxisRaw("Move UpDown (joystick analog)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY ANAL y=" + y.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY ANAL y=" + y.ToString("0.00"));
         }
         //ゲームパッド上下の十字キー
         yDigital = Input.GetAxis("Move UpDown (joystick digital)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY DIG y=" + yDigital.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY DIG y=" + yDigital.ToString("0.00"));
         }
         if (yDigital != 0)
         {
@@ -161,7 +161,7 @@ public class Player : MonoBehaviour
         float yKeyboard = Input.GetAxis("Move UpDown (keyboard)");
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "JOY KEY y=" + yKeyboard.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "JOY KEY y=" + yKeyboard.ToString("0.00"));
         }
         if (yKeyboard != 0)
         {
@@ -172,7 +172,7 @@ public class Player : MonoBehaviour
         Vector2 direction = new Vector2(x, y).normalized;
         if (Property.Property.GetInstance().IS_INPUT_CHECK)
         {
-            Manager.GetInstance().OutputLog2(1, gameName + "Vector2 x=" + direction.x.ToString("0.00") + ",y=" + direction.y.ToString("0.00"));
+            Manager.GetInstance().OutputLog2(1, gamenName + "Vector2 x=" + direction.x.ToString("0.00") + ",y=" + direction.y.ToString("0.00"));
         }
         Move(direction);
 
@@ -189,7 +189,7 @@ public class Player : MonoBehaviour
             //ログ
             if (Property.Property.GetInstance().IS_INPUT_CHECK)
             {
-                Manager.GetInstance().OutputLog2(1, gameName + "ShotKey or ShotJoy 押下");
+                Manager.GetInstance().OutputLog2(1, gamenName + "ShotKey or ShotJoy 押下");
             }
 
             if (shotFlameCounter < 0 && this.IsCanShoot)
@@ -217,18 +217,18 @@ public class Player : MonoBehaviour
 
         // Eight shots, mirrored left and right, that fan out by up to ±17 degrees from offsets
         // around the ship.
-        spaceship.ShotNWay(110, 0,30,one, 1, base.gameObject, new Vector3(0.3f, 0.3f, 0.0f), -17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(110, 0, 20, one, 1, base.gameObject, new Vector3(0.25f, 0.35f, 0.0f), -11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(110, 0,30,scaleOuter, 1, base.gameObject, new Vector3(0.3f, 0.3f, 0.0f), -17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(110, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(0.25f, 0.35f, 0.0f), -11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
-        spaceship.ShotNWay(120, 0, 10, scaleEwo, 1, base.gameObject, new Vector3(0.15f, 0.4f, 0.0f), -6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(130, 0, 10, scaleEwo, 1, base.gameObject, new Vector3(0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(120, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.15f, 0.4f, 0.0f), -6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(130, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
-        spaceship.ShotNWay(130, 0, 10, scaleEwo, 1, base.gameObject, new Vector3(-0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(120, 0, 10, scaleEwo, 1, base.gameObject, new Vector3(-0.15f, 0.4f, 0.0f), 6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(130, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(120, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.15f, 0.4f, 0.0f), 6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
 
-        spaceship.ShotNWay(110, 0, 20, one, 1, base.gameObject, new Vector3(-0.20f, 0.35f, 0.0f), 11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(110, 0, 30, one, 1, base.gameObject, new Vector3(-0.25f, 0.30f, 0.0f), 17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(110, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(-0.20f, 0.35f, 0.0f), 11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(110, 0, 30, scaleOuter, 1, base.gameObject, new Vector3(-0.25f, 0.30f, 0.0f), 17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
     }
 
     /// <summary>
