@@ -217,18 +217,18 @@ public class Player : MonoBehaviour
 
         // Eight shots, mirrored left and right, that fan out by up to ±17 degrees from offsets
         // around the ship.
-        spaceship.ShotNWay(110, 0,30,scaleOuter, 1, base.gameObject, new Vector3(0.3f, 0.3f, 0.0f), -17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(110, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(0.25f, 0.35f, 0.0f), -11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_SMALL, 0,30,scaleOuter, 1, base.gameObject, new Vector3(0.3f, 0.3f, 0.0f), -17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_SMALL, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(0.25f, 0.35f, 0.0f), -11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
-        spaceship.ShotNWay(120, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.15f, 0.4f, 0.0f), -6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(130, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_NORMAL, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.15f, 0.4f, 0.0f), -6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_BIG, 0, 10, scaleInner, 1, base.gameObject, new Vector3(0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
-        spaceship.ShotNWay(130, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(120, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.15f, 0.4f, 0.0f), 6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_BIG, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.10f, 0.4f, 0.0f), 0.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_NORMAL, 0, 10, scaleInner, 1, base.gameObject, new Vector3(-0.15f, 0.4f, 0.0f), 6.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
 
 
-        spaceship.ShotNWay(110, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(-0.20f, 0.35f, 0.0f), 11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
-        spaceship.ShotNWay(110, 0, 30, scaleOuter, 1, base.gameObject, new Vector3(-0.25f, 0.30f, 0.0f), 17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_SMALL, 0, 20, scaleOuter, 1, base.gameObject, new Vector3(-0.20f, 0.35f, 0.0f), 11.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
+        spaceship.ShotNWay(Const.CO.PLAYER_BULLET_SMALL, 0, 30, scaleOuter, 1, base.gameObject, new Vector3(-0.25f, 0.30f, 0.0f), 17.0f, null, null, null, 0, 0, shotSpeed, 1, 30);
     }
 
     /// <summary>
@@ -295,7 +295,7 @@ public class Player : MonoBehaviour
                 UI_UpperScore.GetComponent<UI_UpperScore>().RedOut();
 
 
-                StartCoroutine(HitStop(5));
+                StartCoroutine(HitStop(Const.CO.PLAYER_HIT_STOP));
 
                 mutekiJikan = 0.8f;
             }
