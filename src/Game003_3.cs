@@ -129,12 +129,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			}
 			yield return new WaitForEndOfFrame();
 		}
-		int flame1 = 0;
-		int flame1_1 = nextKaimakuPhaseFlame[1];
-		Vector3 moveTo1 = new Vector3(0.0f,1.7f,0.0f);
+		int startFlame = 0;
+		int flameMoveTo = nextKaimakuPhaseFlame[1];
+		Vector3 moveTo = new Vector3(0.0f,1.7f,0.0f);
 		// The move lasts exactly as long as the second wait, so the boss arrives when that wait
 		// ends.
-		enemyEnemy.MoveFlame(flame1, moveTo1, 1.0f, 1.0f, flame1_1);
+		enemyEnemy.MoveFlame(startFlame, moveTo, 1.0f, 1.0f, flameMoveTo);
 		for (int i = 0;i < nextKaimakuPhaseFlame[1];i++)
 		{
 			if(phase > 2)
@@ -180,12 +180,12 @@ public class Game003_3 : MonoBehaviour,IGame
 				// below all use that value.
 				flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 			{
-				float KakudoHaba = 1.0f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 1.0f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(3 * 360);
@@ -223,12 +223,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(81);
@@ -269,12 +269,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(81);
@@ -319,12 +319,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			wait = 50;
 				flame = shot.Shot(flame, shotA, phase, enemy, jiki);
 			{
-				float KakudoHaba = 1.0f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 1.0f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(3 * 360);
@@ -362,12 +362,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 			flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			// Here the spin amount is the pattern length, so longer patterns turn further.
@@ -409,12 +409,12 @@ public class Game003_3 : MonoBehaviour,IGame
 			smoothStopWait = 20;
 				flame = shot.Shot(flame, shotB, phase, enemy, jiki);
 			{
-				float KakudoHaba = 0.3f;
-				float kakudoMin = -2.0f;
-				float kakudoMax = 2.0f;
-				float MoveToMin = 1.5f;
-				float MoveToMax = 1.8f;
-				moveToPosition = ma.RanadomHankei(enemy.transform.position, KakudoHaba,kakudoMin,kakudoMax,MoveToMin,MoveToMax);
+				float hankei = 0.3f;
+				float minX = -2.0f;
+				float maxX = 2.0f;
+				float minY = 1.5f;
+				float maxY = 1.8f;
+				moveToPosition = ma.RanadomHankei(enemy.transform.position, hankei,minX,maxX,minY,maxY);
 				enemyEnemy.MoveFlame(0, moveToPosition, 1.0f, 1.0f, flame);
 			}
 			enemyEnemy.StartLeftRotation(flame);
