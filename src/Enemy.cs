@@ -552,22 +552,22 @@ public class Enemy : MonoBehaviour {
     //引数が長いので、引数をそのまま入力してないけど要素漏れがないように公開する
     public void FlameShotNWay_StartCoroutine(
         int flame, //経過フレーム数
-        int imageInadeDirectionJikihi, int sumha, int indexColumn,
+        int bulletSyurui, int bulletIro, int bulletOrder,
         Vector3? localScale, float iryoku, //弾本体に関する部分
         GameObject shotFrom, Vector3? shotFromHensa, float? shotKakudo, //発射位置に関する部分
         GameObject shotToObj, Vector3? shotToHensaPos, float? shotToHensaKakudo, //狙う先に関する部分
-        int frame, int nankai_awase, float imageInadeDirectionJikihiAngle, //弾移動に関する部分
-        int asiPlus, float kakudo, int? rensya, int? delay //弾発射形状に関する部分
+        int frame, int reachMaxSpeedFlame, float speed, //弾移動に関する部分
+        int wayKazu, float wayHirosa, int? rensya, int? delay //弾発射形状に関する部分
         )
     {
         StartCoroutine(FlameShotNWay(//呼び出すコルーチンの引数に、自分の引数をそのまま入力する
             flame,
-            imageInadeDirectionJikihi, sumha, indexColumn,
+            bulletSyurui, bulletIro, bulletOrder,
             localScale, iryoku,
             shotFrom, shotFromHensa, shotKakudo,
             shotToObj, shotToHensaPos, shotToHensaKakudo,
-            frame, nankai_awase, imageInadeDirectionJikihiAngle,
-            asiPlus, kakudo, rensya, delay
+            frame, reachMaxSpeedFlame, speed,
+            wayKazu, wayHirosa, rensya, delay
             ));
     }
 

@@ -95,9 +95,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                     {
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 1,
-                        indexColumn: (100 - k),
+                        bulletSyurui: 710,
+                        bulletIro: 1,
+                        bulletOrder: (100 - k),
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -107,10 +107,10 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                         new(0f, 0f, 0f),
                         0f,
                         frame: 0,
-                        nankai_awase: 30,
+                        reachMaxSpeedFlame: 30,
                         kiyohimiTohoIndexSimMed + k * fFactionType,
-                        asiPlus: 1,
-                        kakudo: 10f,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
                         fExplodePageDirectionEffectType,
                         fFactionClass);
                         flame += 9;
@@ -130,9 +130,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                     flame,
-                    imageInadeDirectionJikihi: 710,
-                    sumha: 1,
-                    indexColumn: (100 - k),
+                    bulletSyurui: 710,
+                    bulletIro: 1,
+                    bulletOrder: (100 - k),
                     new(40f, 40f, 1f),
                     1f,
                     shotFrom: shotFrom,
@@ -142,10 +142,10 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                     new(0f, 0f, 0f),
                     0f,
                     frame: 0,
-                    nankai_awase: 15,
+                    reachMaxSpeedFlame: 15,
                     kiyohimiTohoIndexSimMed + k * fFactionType,
-                    asiPlus: 1,
-                    kakudo: 10f,
+                    wayKazu: 1,
+                    wayHirosa: 10f,
                     fExplodePageDirectionEffectType,
                     fFactionClass);
                     flame += 7;
@@ -177,9 +177,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                     flame,
-                    imageInadeDirectionJikihi: 710,
-                    sumha: 1,
-                    indexColumn: (100 - k),
+                    bulletSyurui: 710,
+                    bulletIro: 1,
+                    bulletOrder: (100 - k),
                     new(imageInadePostRate, imageInadePostRate, 1f),
                     1f,
                     shotFrom: shotFrom,
@@ -189,10 +189,10 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                     new(0f, 0f, 0f),
                     0f,
                     frame: 0,
-                    nankai_awase: 15,
-                    imageInadeDirectionJikihiAngle: 3f,
-                    asiPlus: 3,
-                    kakudo: 60f,
+                    reachMaxSpeedFlame: 15,
+                    speed: 3f,
+                    wayKazu: 3,
+                    wayHirosa: 60f,
                     fExplodePageDirectionEffectType,
                     fFactionClass);
                     flame += 15;
@@ -251,9 +251,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
             imageInadePostRate = imageInadePostRate + imageInadePostProgress;
             this.enemyEnemy.FlameShotNWay_StartCoroutine(
             flame,
-            imageInadeDirectionJikihi: 710,
-            sumha: 4,
-            indexColumn: (300 - i),
+            bulletSyurui: 710,
+            bulletIro: 4,
+            bulletOrder: (300 - i),
             new(imageInadePostRate, imageInadePostRate, 1f),
             1f,
             shotFrom: this.gameObject,
@@ -263,7 +263,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
             new(0f, 0f, 0f),
             0f,
             frame: 0,
-            nankai_awase: 20,
+            reachMaxSpeedFlame: 20,
             kiyohimiTohoIndexSimMed + i * fFactionType,
             swingType,
             kiyohimiTohoIndexProgress,
@@ -280,9 +280,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
 
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                 flame,
-                imageInadeDirectionJikihi: 710,
-                sumha: 4,
-                indexColumn: (200 + i),
+                bulletSyurui: 710,
+                bulletIro: 4,
+                bulletOrder: (200 + i),
                 new(imageInadePostRate, imageInadePostRate, 1f),
                 1f,
                 shotFrom: this.gameObject,
@@ -292,7 +292,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 new(0f, 0f, 0f),
                 0f,
                 frame: 0,
-                nankai_awase: 20,
+                reachMaxSpeedFlame: 20,
                 kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType,
                 swingType,
                 kiyohimiTohoIndexProgress,
@@ -311,9 +311,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 imageInadePostRate = imageInadePostRate - imageInadePostProgress * 2;
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                 flame,
-                imageInadeDirectionJikihi: 710,
-                sumha: 4,
-                indexColumn: (100 - i),
+                bulletSyurui: 710,
+                bulletIro: 4,
+                bulletOrder: (100 - i),
                 new(imageInadePostRate, imageInadePostRate, 1f),
                 1f,
                 shotFrom: this.gameObject,
@@ -323,7 +323,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 new(0f, 0f, 0f),
                 0f,
                 frame: 0,
-                nankai_awase: 20,
+                reachMaxSpeedFlame: 20,
                 kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType - i * kiyohimiTohoIndexSimMed,
                 swingType,
                 kiyohimiTohoIndexProgress,
@@ -338,9 +338,9 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 imageInadePostRate = imageInadePostRate - imageInadePostProgress * 3;
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                 flame,
-                imageInadeDirectionJikihi: 710,
-                sumha: 4,
-                indexColumn: (100 + i),
+                bulletSyurui: 710,
+                bulletIro: 4,
+                bulletOrder: (100 + i),
                 new(imageInadePostRate, imageInadePostRate, 1f),
                 1f,
                 shotFrom: this.gameObject,
@@ -350,7 +350,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 new(0f, 0f, 0f),
                 0f,
                 frame: 0,
-                nankai_awase: 20,
+                reachMaxSpeedFlame: 20,
                 kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType - 3f * kiyohimiTohoIndexSimMed,
                 swingType,
                 kiyohimiTohoIndexProgress,

@@ -116,9 +116,9 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
-                        sumha: 4,
-                        indexColumn: 1000 - j,
+                        bulletSyurui: 720,
+                        bulletIro: 4,
+                        bulletOrder: 1000 - j,
                         new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
                         1f,
                         shotFrom: this.gameObject,
@@ -128,10 +128,10 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         new(0f, 0f, 0f),
                         0f,
                         0,
-                        nankai_awase: 30,
-                        imageInadeDirectionJikihiAngle: addAngle,
-                        asiPlus: blockLineMin,
-                        kakudo: afterMaxXMin,
+                        reachMaxSpeedFlame: 30,
+                        speed: addAngle,
+                        wayKazu: blockLineMin,
+                        wayHirosa: afterMaxXMin,
                         1,
                         30);
                     flame += kiyohimiTohoIndexSimMed;
@@ -142,9 +142,9 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
-                        sumha: 4,
-                        indexColumn: 500 + j,
+                        bulletSyurui: 720,
+                        bulletIro: 4,
+                        bulletOrder: 500 + j,
                         new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
                         1f,
                         shotFrom: this.gameObject,
@@ -154,10 +154,10 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         new(0f, 0f, 0f),
                         0f,
                         0,
-                        nankai_awase: 30,
-                        imageInadeDirectionJikihiAngle: addAngle,
-                        asiPlus: blockLineMin,
-                        kakudo: afterMaxXMin,
+                        reachMaxSpeedFlame: 30,
+                        speed: addAngle,
+                        wayKazu: blockLineMin,
+                        wayHirosa: afterMaxXMin,
                         1,
                         30);
                     flame += kiyohimiTohoIndexSimMed;
@@ -182,9 +182,9 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                 for (int j = 0; j < createdGapdAngle; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
-                        flame, imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: (1000 - j),
+                        flame, bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: (1000 - j),
                         new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
                         1f,
                         shotFrom: this.gameObject,
@@ -194,10 +194,10 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         new(0f, 0f, 0f),
                         0f,
                         0,
-                        nankai_awase: 30,
-                        imageInadeDirectionJikihiAngle: addAngle,
-                        asiPlus: blockLineMin,
-                        kakudo: afterMaxXMin,
+                        reachMaxSpeedFlame: 30,
+                        speed: addAngle,
+                        wayKazu: blockLineMin,
+                        wayHirosa: afterMaxXMin,
                         1,
                         30);
                     flame += kiyohimiTohoIndexSimMed;
@@ -206,9 +206,9 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: (500 + j),
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: (500 + j),
                         new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
                         1f,
                         shotFrom: this.gameObject,
@@ -218,10 +218,10 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         new(0f, 0f, 0f),
                         0f,
                         0,
-                        nankai_awase: 30,
-                        imageInadeDirectionJikihiAngle: addAngle,
-                        asiPlus: blockLineMin,
-                        kakudo: afterMaxXMin,
+                        reachMaxSpeedFlame: 30,
+                        speed: addAngle,
+                        wayKazu: blockLineMin,
+                        wayHirosa: afterMaxXMin,
                         1,
                         30);
                     flame += kiyohimiTohoIndexSimMed;

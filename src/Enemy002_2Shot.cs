@@ -103,7 +103,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         500 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -129,7 +129,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                                         flame,
-                                        imageInadeDirectionJikihi: 720,
+                                        bulletSyurui: 720,
                                         4,
                                         1000 - j,
                                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -170,7 +170,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         500 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -194,7 +194,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         1000 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -219,7 +219,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         1000 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -242,7 +242,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         1000 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -265,7 +265,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         1000 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -288,7 +288,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 720,
+                        bulletSyurui: 720,
                         4,
                         1000 - j,
                         new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
@@ -338,7 +338,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                 Debug.Log("i=" + j + " toJikiKakudo=" + toJikiKakudoPlus.ToString("0.000"));
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                     flame,
-                    imageInadeDirectionJikihi: 710,
+                    bulletSyurui: 710,
                     4,
                     500 - j,
                     new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
