@@ -60,39 +60,39 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
     /// </summary>
     private int ShotA(int flame, int phase, GameObject shotFrom, GameObject jiki, int kanitenHoukou)
     {
-        float imageInadeDirectionJikihiAngle = 2.5f;
+        float speed = 2.5f;
         // The two side angles are exact negatives of each other. The mirrored volley group after
         // the centre lands symmetric to the first group.
-        float sumSecondDownAngleAdd = 60f;
-        float sumSecondDownAngleMinus = -60f;
-        int numberType;
+        float sideAngleAdd = 60f;
+        float sideAngleMinus = -60f;
+        int rensya;
         float addAngle;
         // Passed unchanged as the last argument of every volley. It is not used in the flame
         // arithmetic.
-        int fModInterval = 7;
-        int blockLineIdLower;
+        int delay = 7;
+        int roundGap;
         // Gap between consecutive volleys inside one group. A gap of fifteen frames separates the
         // groups.
-        int fModString = 3;
-        int fModNext = 15;
+        int shotGap = 3;
+        int groupGap = 15;
         // Any phase above 1, including values above 2 and negative ones, takes the last settings.
         // The loop below still fires only for phases 0 to 2.
         if (phase == 0)
         {
-            numberType = 1;
-            blockLineIdLower = 60;
+            rensya = 1;
+            roundGap = 60;
             addAngle = 5f;
         }
         else if (phase == 1)
         {
-            numberType = 1;
-            blockLineIdLower = 30;
+            rensya = 1;
+            roundGap = 30;
             addAngle = 10f;
         }
         else
         {
-            numberType = 3;
-            blockLineIdLower = 30;
+            rensya = 3;
+            roundGap = 30;
             addAngle = 15f;
         }
 
@@ -123,15 +123,15 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleAdd + 5f) * shotRotateDirection),
+                        ((sideAngleAdd + 5f) * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 710,
@@ -144,15 +144,15 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        (sumSecondDownAngleAdd * shotRotateDirection),
+                        (sideAngleAdd * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 710,
@@ -165,16 +165,16 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleAdd - 5f) * shotRotateDirection),
+                        ((sideAngleAdd - 5f) * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
+                        rensya,
+                        delay);
                     // Pause between the first side group and the centre fan.
-                    flame += fModNext;
+                    flame += groupGap;
                     // Phase 0 centre fan: three volleys at +5, 0 and -5 degrees.
                     if (phase == 0)
                     {
@@ -193,12 +193,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             (addAngle * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
                             bulletSyurui: 710,
@@ -214,12 +214,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             (0f * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 10f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
                             bulletSyurui: 710,
@@ -235,12 +235,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             ((-1 * addAngle) * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                     }
                     // Phases 1 and 2 centre fan: four volleys at ±1.5 and ±0.5 times addAngle. In
                     // phase 1 that is ±15 and ±5 degrees. In phase 2 it is ±22.5 and ±7.5 degrees.
@@ -261,12 +261,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             ((1.5f * addAngle) * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
                             bulletSyurui: 710,
@@ -282,12 +282,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             ((0.5f * addAngle) * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 10f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
                             bulletSyurui: 710,
@@ -303,12 +303,12 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             ((-0.5f * addAngle) * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
                             bulletSyurui: 710,
@@ -324,15 +324,15 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             ((-1.5f * addAngle) * shotRotateDirection),
                             frame: 10,
                             reachMaxSpeedFlame: 40,
-                            imageInadeDirectionJikihiAngle,
+                            speed,
                             wayKazu: 1,
                             wayHirosa: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            rensya,
+                            delay);
+                        flame += shotGap;
                     }
                     // Pause between the centre fan and the mirrored side group.
-                    flame += fModNext;
+                    flame += groupGap;
                     // Mirrored side group. The offsets are -55, -60 and -65 degrees times the turn
                     // sign.
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
@@ -347,15 +347,15 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleMinus + 5f) * shotRotateDirection),
+                        ((sideAngleMinus + 5f) * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 710,
@@ -368,15 +368,15 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        (sumSecondDownAngleMinus * shotRotateDirection),
+                        (sideAngleMinus * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 710,
@@ -389,18 +389,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleMinus - 5f) * shotRotateDirection),
+                        ((sideAngleMinus - 5f) * shotRotateDirection),
                         frame: 10,
                         reachMaxSpeedFlame: 40,
-                        imageInadeDirectionJikihiAngle,
+                        speed,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     // Rest after each round. It is 60 frames in phase 0 and 30 in phases 1 and 2,
                     // which makes the later phases denser.
-                    flame += blockLineIdLower;
+                    flame += roundGap;
                 }
             }
         }
