@@ -45,53 +45,53 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
     }
 
     /// <summary>
-    /// Schedules four-shot bursts whose per-shot value grows by fFactionType per shot. In phase 0
+    /// Schedules four-shot bursts whose speed grows by speedPla per shot. In phase 0
     /// the burst values are 2.0, 2.3, 2.6 and 2.9.
     /// </summary>
     private int ShotA(int flame, int phase, GameObject shotFrom, GameObject jiki)
     {
-        float kiyohimiTohoIndexSimMed = 2f;
-        float fFactionType;
-        int fFactionProgress, swingType;
-        int fExplodePageDirectionEffectType = 1;
-        int fFactionClass = 10;
-        int continueAndExperienceListBackground;
+        float speed = 2f;
+        float speedPla;
+        int burstGap, shotLoop;
+        int rensya = 1;
+        int delay = 10;
+        int shotCount;
         if (phase == 0)
         {
-            continueAndExperienceListBackground = 4;
-            kiyohimiTohoIndexSimMed = 2f;
-            fFactionType = 0.3f;
-            fFactionProgress = 70;
-            swingType = 1;
+            shotCount = 4;
+            speed = 2f;
+            speedPla = 0.3f;
+            burstGap = 70;
+            shotLoop = 1;
         }
         else if (phase == 1)
         {
-            continueAndExperienceListBackground = 4;
-            kiyohimiTohoIndexSimMed = 2f;
-            fFactionType = 0.2f;
-            fFactionProgress = 30;
-            swingType = 1;
+            shotCount = 4;
+            speed = 2f;
+            speedPla = 0.2f;
+            burstGap = 30;
+            shotLoop = 1;
         }
         else
         {
-            continueAndExperienceListBackground = 4;
-            kiyohimiTohoIndexSimMed = 2f;
-            fFactionType = 0.4f;
-            fFactionProgress = 20;
-            swingType = 2;
+            shotCount = 4;
+            speed = 2f;
+            speedPla = 0.4f;
+            burstGap = 20;
+            shotLoop = 2;
         }
         // Phase 0 uses this component's own object as the origin. Phases 1 and 2 use the shotFrom
         // passed in. Swapping them moves where the bullets appear.
         if (phase == 0)
         {
-            // Phase 0 runs once (swingType 1): three bursts of four shots nine frames apart. Each
+            // Phase 0 runs once (shotLoop 1): three bursts of four shots nine frames apart. Each
             // burst is followed by 70 frames, then 50 more at the end, so 3*(36+70)+50 = 368
             // frames.
-            for(int i = 0; i < swingType; i++)
+            for(int i = 0; i < shotLoop; i++)
             {
                 for (int j = 0; j < 3; j++)
                 {
-                    for (int k = 0; k < continueAndExperienceListBackground; k++)
+                    for (int k = 0; k < shotCount; k++)
                     {
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
@@ -108,14 +108,14 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                         0f,
                         frame: 0,
                         reachMaxSpeedFlame: 30,
-                        kiyohimiTohoIndexSimMed + k * fFactionType,
+                        speed + k * speedPla,
                         wayKazu: 1,
                         wayHirosa: 10f,
-                        fExplodePageDirectionEffectType,
-                        fFactionClass);
+                        rensya,
+                        delay);
                         flame += 9;
                     }
-                    flame += fFactionProgress;
+                    flame += burstGap;
                 }
                 flame += 50;
             }
@@ -126,7 +126,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
             // frames: 3*(28+30)+40 = 214.
             for (int j = 0; j < 3; j++)
             {
-                for (int k = 0; k < continueAndExperienceListBackground; k++)
+                for (int k = 0; k < shotCount; k++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                     flame,
@@ -143,14 +143,14 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                     0f,
                     frame: 0,
                     reachMaxSpeedFlame: 15,
-                    kiyohimiTohoIndexSimMed + k * fFactionType,
+                    speed + k * speedPla,
                     wayKazu: 1,
                     wayHirosa: 10f,
-                    fExplodePageDirectionEffectType,
-                    fFactionClass);
+                    rensya,
+                    delay);
                     flame += 7;
                 }
-                flame += fFactionProgress;
+                flame += burstGap;
             }
             flame += 40;
         }
@@ -159,28 +159,28 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
             // In phase 2 the value of the first size components depends on the launch object's
             // name. An object named "shotPoint11" gets 50, every other one gets 30. Renaming that
             // object in the scene changes the pattern.
-            float imageInadePostRate;
+            float ookisa;
             if (shotFrom.name == "shotPoint11")
             {
-                imageInadePostRate = 50f;
+                ookisa = 50f;
             }
             else
             {
-                imageInadePostRate = 30f;
+                ookisa = 30f;
             }
             for (int j = 0; j < 3; j++)
             {
 
                 // Phase 2 gives every shot a fixed 3 instead of the growing value. The shots are
                 // 15 frames apart with 20-frame rests: 3*(60+20)+40 = 280.
-                for (int k = 0; k < continueAndExperienceListBackground; k++)
+                for (int k = 0; k < shotCount; k++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                     flame,
                     bulletSyurui: 710,
                     bulletIro: 1,
                     bulletOrder: (100 - k),
-                    new(imageInadePostRate, imageInadePostRate, 1f),
+                    new(ookisa, ookisa, 1f),
                     1f,
                     shotFrom: shotFrom,
                     null,
@@ -193,11 +193,11 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                     speed: 3f,
                     wayKazu: 3,
                     wayHirosa: 60f,
-                    fExplodePageDirectionEffectType,
-                    fFactionClass);
+                    rensya,
+                    delay);
                     flame += 15;
                 }
-                flame += fFactionProgress;
+                flame += burstGap;
             }
             flame += 40;
         }
@@ -212,49 +212,49 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
     /// </summary>
     private int ShotB(int flame, int phase, GameObject shotFrom, GameObject jiki)
     {
-        float kiyohimiTohoIndexSimMed = 1.5f;
-        float fFactionType = 1.5f;
-        int swingType = 1;
-        float kiyohimiTohoIndexProgress = 72f;
-        int fExplodePageDirectionEffectType = 1;
-        int fFactionClass = 10;
-        int continueAndExperienceListBackground;
+        float speed = 1.5f;
+        float speedPla = 1.5f;
+        int wayKazu = 1;
+        float wayHirosa = 72f;
+        int rensya = 1;
+        int delay = 10;
+        int shotCount;
         if (phase == 0)
         {
-            continueAndExperienceListBackground = 10;
-            kiyohimiTohoIndexSimMed = 1.5f;
-            fFactionType = 0.4f;
-            swingType = 1;
-            kiyohimiTohoIndexProgress = 72f;
+            shotCount = 10;
+            speed = 1.5f;
+            speedPla = 0.4f;
+            wayKazu = 1;
+            wayHirosa = 72f;
         }
         else if (phase == 1)
         {
-            continueAndExperienceListBackground = 15;
-            kiyohimiTohoIndexSimMed = 1.5f;
-            fFactionType = 0.4f;
-            swingType = 1;
-            kiyohimiTohoIndexProgress = 72f;
+            shotCount = 15;
+            speed = 1.5f;
+            speedPla = 0.4f;
+            wayKazu = 1;
+            wayHirosa = 72f;
         }
         else
         {
-            continueAndExperienceListBackground = 15;
-            kiyohimiTohoIndexSimMed = 1.5f;
-            fFactionType = 0.4f;
-            swingType = 5;
-            kiyohimiTohoIndexProgress = 72f;
+            shotCount = 15;
+            speed = 1.5f;
+            speedPla = 0.4f;
+            wayKazu = 5;
+            wayHirosa = 72f;
         }
-        float imageInadePostRate = 40f;
-        float imageInadePostProgress = 3f;
+        float ookisa = 40f;
+        float ookisaPla = 3f;
         // The size increment happens before the call, so the first shot already uses 43, not 40.
-        for (int i = 0; i < continueAndExperienceListBackground; i++)
+        for (int i = 0; i < shotCount; i++)
         {
-            imageInadePostRate = imageInadePostRate + imageInadePostProgress;
+            ookisa = ookisa + ookisaPla;
             this.enemyEnemy.FlameShotNWay_StartCoroutine(
             flame,
             bulletSyurui: 710,
             bulletIro: 4,
             bulletOrder: (300 - i),
-            new(imageInadePostRate, imageInadePostRate, 1f),
+            new(ookisa, ookisa, 1f),
             1f,
             shotFrom: this.gameObject,
             null,
@@ -264,11 +264,11 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
             0f,
             frame: 0,
             reachMaxSpeedFlame: 20,
-            kiyohimiTohoIndexSimMed + i * fFactionType,
-            swingType,
-            kiyohimiTohoIndexProgress,
-            fExplodePageDirectionEffectType,
-            fFactionClass);
+            speed + i * speedPla,
+            wayKazu,
+            wayHirosa,
+            rensya,
+            delay);
             flame += 8;
         }
         // Three more shots at the final size and final per-shot value. In phases 1 and 2 that
@@ -283,7 +283,7 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 bulletSyurui: 710,
                 bulletIro: 4,
                 bulletOrder: (200 + i),
-                new(imageInadePostRate, imageInadePostRate, 1f),
+                new(ookisa, ookisa, 1f),
                 1f,
                 shotFrom: this.gameObject,
                 null,
@@ -293,28 +293,28 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 0f,
                 frame: 0,
                 reachMaxSpeedFlame: 20,
-                kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType,
-                swingType,
-                kiyohimiTohoIndexProgress,
-                fExplodePageDirectionEffectType,
-                fFactionClass);
+                speed + shotCount * speedPla,
+                wayKazu,
+                wayHirosa,
+                rensya,
+                delay);
                 flame += 8;
             }
         }
         // Phase 2 then shrinks the size in steps. Four shots lose 6 each, going from 85 down to
         // 61. Three more lose 9 each, reaching 34. The per-shot value meanwhile drops by 1.5 per
-        // shot. This relies on imageInadePostRate still holding its value from the loops above.
+        // shot. This relies on ookisa still holding its value from the loops above.
         if(phase == 2)
         {
             for (int i = 0; i < 4; i++)
             {
-                imageInadePostRate = imageInadePostRate - imageInadePostProgress * 2;
+                ookisa = ookisa - ookisaPla * 2;
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                 flame,
                 bulletSyurui: 710,
                 bulletIro: 4,
                 bulletOrder: (100 - i),
-                new(imageInadePostRate, imageInadePostRate, 1f),
+                new(ookisa, ookisa, 1f),
                 1f,
                 shotFrom: this.gameObject,
                 null,
@@ -324,24 +324,24 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 0f,
                 frame: 0,
                 reachMaxSpeedFlame: 20,
-                kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType - i * kiyohimiTohoIndexSimMed,
-                swingType,
-                kiyohimiTohoIndexProgress,
-                fExplodePageDirectionEffectType,
-                fFactionClass);
+                speed + shotCount * speedPla - i * speed,
+                wayKazu,
+                wayHirosa,
+                rensya,
+                delay);
                 flame += 10;
             }
             // Short pause between the two shrinking stages.
             flame += 15;
             for (int i = 0; i < 3; i++)
             {
-                imageInadePostRate = imageInadePostRate - imageInadePostProgress * 3;
+                ookisa = ookisa - ookisaPla * 3;
                 this.enemyEnemy.FlameShotNWay_StartCoroutine(
                 flame,
                 bulletSyurui: 710,
                 bulletIro: 4,
                 bulletOrder: (100 + i),
-                new(imageInadePostRate, imageInadePostRate, 1f),
+                new(ookisa, ookisa, 1f),
                 1f,
                 shotFrom: this.gameObject,
                 null,
@@ -351,11 +351,11 @@ public class Enemy001_2Shot : MonoBehaviour, IEnemyShot
                 0f,
                 frame: 0,
                 reachMaxSpeedFlame: 20,
-                kiyohimiTohoIndexSimMed + continueAndExperienceListBackground * fFactionType - 3f * kiyohimiTohoIndexSimMed,
-                swingType,
-                kiyohimiTohoIndexProgress,
-                fExplodePageDirectionEffectType,
-                fFactionClass);
+                speed + shotCount * speedPla - 3f * speed,
+                wayKazu,
+                wayHirosa,
+                rensya,
+                delay);
                 flame += 30;
             }
         }
