@@ -51,75 +51,75 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
     /// <param name="jiki">アイカの情報</param>
     private int ShotA(int flame, int phase, GameObject shotFrom, GameObject jiki)
     {
-        int kiyohimiTohoIndexSimMed;
-        float addAngle;
-        int blockLineMin;
-        int createdPositionMax;
-        int createdD;
-        int createdGapdAngle;
-        float depthIndexPlusMin;
-        float afterMaxXMin;
-        int kiyohimiTohoIndexIndexProgressTypeNameList;
+        int shotGap;
+        float speed;
+        int wayKazu;
+        int kakudoStep;
+        int minOokisa;
+        int stepCount;
+        float maxOokisa;
+        float wayHirosa;
+        int rowCount;
 
         // フェーズごと
         if (phase == 0)
         {
-            kiyohimiTohoIndexIndexProgressTypeNameList = 3;
-            blockLineMin = 4;
-            afterMaxXMin = 70f;
-            kiyohimiTohoIndexSimMed = 3;
-            createdPositionMax = 20;
-            addAngle = 1.5f;
-            createdGapdAngle = 15;
-            createdD = 20;
-            depthIndexPlusMin = 100;
+            rowCount = 3;
+            wayKazu = 4;
+            wayHirosa = 70f;
+            shotGap = 3;
+            kakudoStep = 20;
+            speed = 1.5f;
+            stepCount = 15;
+            minOokisa = 20;
+            maxOokisa = 100;
         }
         else if (phase == 1)
         {
-            kiyohimiTohoIndexIndexProgressTypeNameList = 4;
-            blockLineMin = 5;
-            afterMaxXMin = 60f;
-            kiyohimiTohoIndexSimMed = 2;
-            createdPositionMax = 20;
-            addAngle = 2.5f;
-            createdGapdAngle = 23;
-            createdD = 20;
-            depthIndexPlusMin = 180;
+            rowCount = 4;
+            wayKazu = 5;
+            wayHirosa = 60f;
+            shotGap = 2;
+            kakudoStep = 20;
+            speed = 2.5f;
+            stepCount = 23;
+            minOokisa = 20;
+            maxOokisa = 180;
         }
         else
         {
-            kiyohimiTohoIndexIndexProgressTypeNameList = 5;
-            blockLineMin = 9;
-            afterMaxXMin = 40f;
-            kiyohimiTohoIndexSimMed = 1;
-            createdPositionMax = 12;
-            addAngle = 4.5f;
-            createdGapdAngle = 13;
-            createdD = 10;
-            depthIndexPlusMin = 100;
+            rowCount = 5;
+            wayKazu = 9;
+            wayHirosa = 40f;
+            shotGap = 1;
+            kakudoStep = 12;
+            speed = 4.5f;
+            stepCount = 13;
+            minOokisa = 10;
+            maxOokisa = 100;
         }
-        // Per-step growth of the size, chosen so that index createdGapdAngle reaches
-        // depthIndexPlusMin. In phase 0 the step is (100-20)/15 ≈ 5.33, giving sizes from 20 up to
+        // Per-step growth of the size, chosen so that index stepCount reaches
+        // maxOokisa. In phase 0 the step is (100-20)/15 ≈ 5.33, giving sizes from 20 up to
         // 100.
-        float flameShotFactionPlusD = (depthIndexPlusMin - createdD) / createdGapdAngle;
+        float ookisaPla = (maxOokisa - minOokisa) / stepCount;
         {
             // 弾幕
             float toJikiKakudo = Manager.GetInstance().GetGameobjectToGameobjectKakudo(this.gameObject, jiki);
 
 
             // Each row fires sizes rising and then falling, then the aim turns by
-            // createdPositionMax degrees. One row in phase 0 takes 30 shots * 3 frames = 90
+            // kakudoStep degrees. One row in phase 0 takes 30 shots * 3 frames = 90
             // frames.
-            for (int i = 0; i < kiyohimiTohoIndexIndexProgressTypeNameList; i++)
+            for (int i = 0; i < rowCount; i++)
             {
-                for (int j = 0; j < createdGapdAngle; j++)
+                for (int j = 0; j < stepCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         bulletIro: 4,
                         bulletOrder: 1000 - j,
-                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        new((minOokisa) + j * ookisaPla, minOokisa + j * ookisaPla),
                         1f,
                         shotFrom: this.gameObject,
                         null,
@@ -129,23 +129,23 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         0f,
                         0,
                         reachMaxSpeedFlame: 30,
-                        speed: addAngle,
-                        wayKazu: blockLineMin,
-                        wayHirosa: afterMaxXMin,
+                        speed: speed,
+                        wayKazu: wayKazu,
+                        wayHirosa: wayHirosa,
                         1,
                         30);
-                    flame += kiyohimiTohoIndexSimMed;
+                    flame += shotGap;
                 }
-                // The descending half starts at index createdGapdAngle and stops at 1, so the
+                // The descending half starts at index stepCount and stops at 1, so the
                 // smallest size, index 0, is fired only in the rising half.
-                for (int j = createdGapdAngle; j > 0; j--)
+                for (int j = stepCount; j > 0; j--)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         bulletIro: 4,
                         bulletOrder: 500 + j,
-                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        new((minOokisa) + j * ookisaPla, minOokisa + j * ookisaPla),
                         1f,
                         shotFrom: this.gameObject,
                         null,
@@ -155,14 +155,14 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         0f,
                         0,
                         reachMaxSpeedFlame: 30,
-                        speed: addAngle,
-                        wayKazu: blockLineMin,
-                        wayHirosa: afterMaxXMin,
+                        speed: speed,
+                        wayKazu: wayKazu,
+                        wayHirosa: wayHirosa,
                         1,
                         30);
-                    flame += kiyohimiTohoIndexSimMed;
+                    flame += shotGap;
                 }
-                toJikiKakudo = toJikiKakudo - createdPositionMax;
+                toJikiKakudo = toJikiKakudo - kakudoStep;
             }
 
             // Phase 2 skips this pause, so its reverse sweep follows immediately.
@@ -171,21 +171,21 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                 flame += 50;
             }
 
-            // After the loop the aim has turned by count*createdPositionMax. Adding back twice the
+            // After the loop the aim has turned by count*kakudoStep. Adding back twice the
             // step starts the reverse sweep two steps back from where the first sweep ended, not
             // at the original aim. In phase 0 that is -60+40 = -20 degrees from the player
             // direction.
-            toJikiKakudo = toJikiKakudo + createdPositionMax * 2;
+            toJikiKakudo = toJikiKakudo + kakudoStep * 2;
 
-            for (int i = 0; i < kiyohimiTohoIndexIndexProgressTypeNameList; i++)
+            for (int i = 0; i < rowCount; i++)
             {
-                for (int j = 0; j < createdGapdAngle; j++)
+                for (int j = 0; j < stepCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame, bulletSyurui: 710,
                         bulletIro: 5,
                         bulletOrder: (1000 - j),
-                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        new((minOokisa) + j * ookisaPla, minOokisa + j * ookisaPla),
                         1f,
                         shotFrom: this.gameObject,
                         null,
@@ -195,21 +195,21 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         0f,
                         0,
                         reachMaxSpeedFlame: 30,
-                        speed: addAngle,
-                        wayKazu: blockLineMin,
-                        wayHirosa: afterMaxXMin,
+                        speed: speed,
+                        wayKazu: wayKazu,
+                        wayHirosa: wayHirosa,
                         1,
                         30);
-                    flame += kiyohimiTohoIndexSimMed;
+                    flame += shotGap;
                 }
-                for (int j = createdGapdAngle; j > 0; j--)
+                for (int j = stepCount; j > 0; j--)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 710,
                         bulletIro: 5,
                         bulletOrder: (500 + j),
-                        new((createdD) + j * flameShotFactionPlusD, createdD + j * flameShotFactionPlusD),
+                        new((minOokisa) + j * ookisaPla, minOokisa + j * ookisaPla),
                         1f,
                         shotFrom: this.gameObject,
                         null,
@@ -219,15 +219,15 @@ public class Enemy002_1Shot : MonoBehaviour, IEnemyShot
                         0f,
                         0,
                         reachMaxSpeedFlame: 30,
-                        speed: addAngle,
-                        wayKazu: blockLineMin,
-                        wayHirosa: afterMaxXMin,
+                        speed: speed,
+                        wayKazu: wayKazu,
+                        wayHirosa: wayHirosa,
                         1,
                         30);
-                    flame += kiyohimiTohoIndexSimMed;
+                    flame += shotGap;
                 }
                 // The reverse sweep turns the other way by the same step.
-                toJikiKakudo = toJikiKakudo + createdPositionMax;
+                toJikiKakudo = toJikiKakudo + kakudoStep;
             }
 
         }
