@@ -44,117 +44,117 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
     }
     /// <summary>
     /// rank is the phase. Each group fires one sweep of 30 shots one frame apart and one fan of 31
-    /// shots all on the same frame, then waits exitComplexCost frames.
+    /// shots all on the same frame, then waits groupGap frames.
     /// </summary>
     public int ShotA(int flame, int rank, GameObject shotFrom, GameObject jiki)
     {
 
-        float stateProxyPlus;
-        int enCodeProxyPlus = 1;
-        int failedEventPlus = 0;
-        int lastUDALastBlock;
-        float rweAddHeadRank, kiyohimiTohoKakudoFPlus, cowDownLag, toJikiKakudoPlus;
-        int bbfClearPlus, exitComplexCost;
+        float speed;
+        int rensya = 1;
+        int delay = 0;
+        int shotCount;
+        float startKakudo, endKakudo, minOokisa, maxOokisa;
+        int groupCount, groupGap;
         if (rank == 0)
         {
-            stateProxyPlus = 1.0f;
-            lastUDALastBlock = 30;
-            rweAddHeadRank = 165f;
-            kiyohimiTohoKakudoFPlus = 220f;
-            cowDownLag = 20f;
-            toJikiKakudoPlus = 80f;
-            bbfClearPlus = 6;
-            exitComplexCost = 70;
+            speed = 1.0f;
+            shotCount = 30;
+            startKakudo = 165f;
+            endKakudo = 220f;
+            minOokisa = 20f;
+            maxOokisa = 80f;
+            groupCount = 6;
+            groupGap = 70;
         }
         else if (rank == 1)
         {
-            stateProxyPlus = 1.4f;
-            lastUDALastBlock = 30;
-            rweAddHeadRank = 150f;
-            kiyohimiTohoKakudoFPlus = 190f;
-            cowDownLag = 20f;
-            toJikiKakudoPlus = 150f;
-            bbfClearPlus = 3;
-            exitComplexCost = 50;
+            speed = 1.4f;
+            shotCount = 30;
+            startKakudo = 150f;
+            endKakudo = 190f;
+            minOokisa = 20f;
+            maxOokisa = 150f;
+            groupCount = 3;
+            groupGap = 50;
         }
         else
         {
-            stateProxyPlus = 1.0f;
-            lastUDALastBlock = 30;
-            rweAddHeadRank = 130f;
-            kiyohimiTohoKakudoFPlus = 210f;
-            cowDownLag = 15f;
-            toJikiKakudoPlus = 300f;
-            bbfClearPlus = 4;
-            exitComplexCost = 115;
+            speed = 1.0f;
+            shotCount = 30;
+            startKakudo = 130f;
+            endKakudo = 210f;
+            minOokisa = 15f;
+            maxOokisa = 300f;
+            groupCount = 4;
+            groupGap = 115;
         }
         // Angle step per shot across the sweep. In rank 0 it is (220-165)/30 ≈ 1.83 degrees.
-        float D = (kiyohimiTohoKakudoFPlus - rweAddHeadRank) / lastUDALastBlock;
+        float kakudoStep = (endKakudo - startKakudo) / shotCount;
         // Size step per shot. In rank 0 it is (80-20)/30 = 2, so sizes run from 20 to 78 in the
         // sweep and up to 80 in the fan.
-        float toJikiKakudoType = (toJikiKakudoPlus - cowDownLag) / lastUDALastBlock;
+        float ookisaPla = (maxOokisa - minOokisa) / shotCount;
         // Ranks 0 and 2 use fixed angles that are mirrored after each group. Rank 1 aims relative
         // to the player.
         if (rank == 0 || rank == 2)
         {
-            for (int i = 0; i < bbfClearPlus; i++)
+            for (int i = 0; i < groupCount; i++)
             {
-                for (int j = 0; j < lastUDALastBlock; j++)
+                for (int j = 0; j < shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         500 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        rweAddHeadRank + 30 * D,
+                        startKakudo + 30 * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         30 - j,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                     flame++;
                 }
                 // The bound is inclusive, so the fan has 31 shots, one more than the sweep. The
                 // fan does not advance flame, so all its shots share one frame.
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                                         flame,
                                         bulletSyurui: 720,
                                         4,
                                         1000 - j,
-                                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                                         1f,
                                         shotFrom: this.gameObject,
                                         null,
-                                        rweAddHeadRank + j * D,
+                                        startKakudo + j * kakudoStep,
                                         jiki,
                                         new(0f, 0f, 0f),
                                         0,
                                         0,
                                         30,
-                                        stateProxyPlus,
+                                        speed,
                                         1,
                                         10f,
-                                        enCodeProxyPlus,
-                                        failedEventPlus);
+                                        rensya,
+                                        delay);
                 }
-                flame += exitComplexCost;
+                flame += groupGap;
                 // Mirror about 180 degrees for the next group. In rank 0 the range 165..220
-                // becomes 195..140. The end angle must be computed before rweAddHeadRank is
-                // overwritten, and D is negated so the sweep runs back.
-                kiyohimiTohoKakudoFPlus = 180f - rweAddHeadRank + 180f;
-                rweAddHeadRank = 180f - rweAddHeadRank + 180f;
-                D = D * (-1f);
+                // becomes 195..140. The end angle must be computed before startKakudo is
+                // overwritten, and kakudoStep is negated so the sweep runs back.
+                endKakudo = 180f - startKakudo + 180f;
+                startKakudo = 180f - startKakudo + 180f;
+                kakudoStep = kakudoStep * (-1f);
             }
         }
         if (rank == 1)
@@ -164,150 +164,150 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
             float toJikiKakudo = Manager.GetInstance().GetGameobjectToGameobjectKakudo(this.gameObject, jiki);
             // Each of the three groups shifts 30 degrees further around. It adds four extra fans
             // at -70, -140, +70 and +140 degrees from the main one.
-            for (int i = 0; i < bbfClearPlus; i++)
+            for (int i = 0; i < groupCount; i++)
             {
-                for (int j = 0; j < lastUDALastBlock; j++)
+                for (int j = 0; j < shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         500 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f + i * 30 + 30f * D,
+                        toJikiKakudo - 40f + i * 30 + 30f * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         30 - j,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                     flame++;
                 }
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         1000 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f + i * 30 + j * D,
+                        toJikiKakudo - 40f + i * 30 + j * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         0,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                 }
                 // The extra fans share the frame of the main fan because flame is not advanced
                 // between them.
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         1000 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f - 70 + i * 30 + j * D,
+                        toJikiKakudo - 40f - 70 + i * 30 + j * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         0,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                 }
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         1000 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f - 140 + i * 30 + j * D,
+                        toJikiKakudo - 40f - 140 + i * 30 + j * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         0,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                 }
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         1000 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f + 70 + i * 30 + j * D,
+                        toJikiKakudo - 40f + 70 + i * 30 + j * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         0,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                 }
-                for (int j = 0; j <= lastUDALastBlock; j++)
+                for (int j = 0; j <= shotCount; j++)
                 {
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
                         bulletSyurui: 720,
                         4,
                         1000 - j,
-                        new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                        new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                         1f,
                         shotFrom: this.gameObject,
                         null,
-                        toJikiKakudo - 40f + 140 + i * 30 + j * D,
+                        toJikiKakudo - 40f + 140 + i * 30 + j * kakudoStep,
                         jiki,
                         new(0f, 0f, 0f),
                         0,
                         0,
                         30,
-                        stateProxyPlus,
+                        speed,
                         1,
                         10f,
-                        enCodeProxyPlus,
-                        failedEventPlus);
+                        rensya,
+                        delay);
                 }
-                flame += exitComplexCost;
+                flame += groupGap;
             }
         }
         return flame;
@@ -319,18 +319,18 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
     /// </summary>
     public int ShotA_phase2(int flame, int phase, GameObject shotFrom, GameObject jiki, bool isTokeimawari)
     {
-        float cowDownLag = 20.0f;
-        float toJikiKakudoType = 5;
+        float minOokisa = 20.0f;
+        float ookisaPla = 5;
         float toJikiKakudo = 180;
-        float kiyohimiTohoIndexSimMed = 2f;
+        float kakudoStep = 2f;
         // それぞれの速度を揃える
-        float stateProxyPlus = 1.5f;
+        float speed = 1.5f;
         float toJikiKakudoPlus = Manager.GetInstance().GetGameobjectToGameobjectKakudo(this.gameObject, jiki);
         for (int i = 0; i < 5; i++)
         {
             // Speed resets at the start of each run and rises by 0.1 per shot, so each run goes
             // from 1.5 to about 2.4.
-            stateProxyPlus = 1.5f;
+            speed = 1.5f;
             for (int j = 0; j < 10; j++)
             {
 
@@ -341,7 +341,7 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                     bulletSyurui: 710,
                     4,
                     500 - j,
-                    new((cowDownLag + j * toJikiKakudoType), cowDownLag + j * toJikiKakudoType, 1f),
+                    new((minOokisa + j * ookisaPla), minOokisa + j * ookisaPla, 1f),
                     1f,
                     shotFrom: this.gameObject,
                     null,
@@ -351,13 +351,13 @@ public class Enemy002_2Shot : MonoBehaviour, IEnemyShot
                     0,
                     0,
                     0,
-                    stateProxyPlus,
+                    speed,
                     12,
                     30f,
                     1,
                     10);
-                stateProxyPlus += 0.1f;
-                toJikiKakudo = toJikiKakudo + kiyohimiTohoIndexSimMed;
+                speed += 0.1f;
+                toJikiKakudo = toJikiKakudo + kakudoStep;
                 toJikiKakudoPlus = toJikiKakudoPlus + (isTokeimawari ? -2f : 2f);
                 flame += 3;
             }
