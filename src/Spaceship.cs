@@ -1197,7 +1197,7 @@ public class Spaceship : MonoBehaviour
         }
 
         StartCoroutine(
-            PosShotAllWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, (float)(shotToHensaKakudo.Value), stopFlame, reachMaxSpeedFlame, speed, bunkatsu, rensya.Value, delay.Value)
+            PosShotAllWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, shotToHensaKakudo.Value, stopFlame, reachMaxSpeedFlame, speed, bunkatsu, rensya.Value, delay.Value)
         );
     }
 
@@ -1305,11 +1305,11 @@ public class Spaceship : MonoBehaviour
         // Odd and even counts are laid out differently, so each count gets its own coroutine.
         if (wayKazu % 2 == 1)
         {
-            StartCoroutine(OddShotNWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, (float)(shotToHensaKakudo.Value), stopFlame, reachMaxSpeedFlame, speed, wayKazu, wayHirosa, rensya.Value, delay.Value));
+            StartCoroutine(OddShotNWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, shotToHensaKakudo.Value, stopFlame, reachMaxSpeedFlame, speed, wayKazu, wayHirosa, rensya.Value, delay.Value));
         }
         else
         {
-            StartCoroutine(EvenShotNWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, (float)(shotToHensaKakudo.Value), stopFlame, reachMaxSpeedFlame, speed, wayKazu, wayHirosa, rensya.Value, delay.Value));
+            StartCoroutine(EvenShotNWay(bulletSyurui, bulletIro, bulletOrder, localScale.Value, iryoku, shotFromObj, shotFromHensa.Value, shotKakudo, shotToObj, shotToHensaPos.Value, shotToHensaKakudo.Value, stopFlame, reachMaxSpeedFlame, speed, wayKazu, wayHirosa, rensya.Value, delay.Value));
         }
     }
 
@@ -1459,7 +1459,7 @@ public class Spaceship : MonoBehaviour
         // The extra angle is applied after the aim, so it turns the bullet relative to the aimed
         // direction. For example, 10 means 10 degrees counterclockwise from the line to the
         // target.
-        return q * Quaternion.AngleAxis((float)shotToHensaKakudo, zJiku);
+        return q * Quaternion.AngleAxis(shotToHensaKakudo, zJiku);
         
     }
 
