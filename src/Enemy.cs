@@ -1565,24 +1565,24 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
         {
             float bairitsu = 0.3639f;
 
-            float syaKyori = 1f;
-            float speedbekitai = bairitsu * syaKyori;
-            int renpatsubekitai = 60;
+            float yoko = 1f;
+            float tate = bairitsu * yoko;
+            int waitFlame = 60;
             int renpatsu = 3;
-            float span = 2f;
-            float spanbekitai = 1f;
+            float hani = 2f;
+            float speedBairitsu = 1f;
             int delay = 5;
-            float hani = 1f;
-            float tamaOokisa = 200f;
+            float tamaOokisa = 1f;
+            float muki = 200f;
             for (int i = -5; i < 5; i++)
             {
-                // The arguments land in ShotRyuseiOne by position. tamaOokisa (200, then 380) is
-                // the direction. renpatsubekitai (60) is the wait. spanbekitai (1) is the speed
-                // factor, span (2) the angle spread and hani (1) the size factor. Each i moves the
+                // The arguments land in ShotRyuseiOne by position. muki (200, then 380) is the
+                // direction. waitFlame (60) is the wait. speedBairitsu (1) is the speed factor, hani
+                // (2) the angle spread and tamaOokisa (1) the size factor. Each i moves the
                 // origin 1 left and 0.3639 down, and starts 5 frames later.
-                flame = ShotRyuseiOne(startFlame + (i + 5) * delay, renpatsubekitai, tamaOokisa, renpatsu, gameObject, new Vector3(-1.5f - syaKyori * i, 1f - speedbekitai * i, 0f), spanbekitai, span, hani);
+                flame = ShotRyuseiOne(startFlame + (i + 5) * delay, waitFlame, muki, renpatsu, gameObject, new Vector3(-1.5f - yoko * i, 1f - tate * i, 0f), speedBairitsu, hani, tamaOokisa);
 
-                flame = ShotRyuseiOne(startFlame + (i + 5) * delay, renpatsubekitai, tamaOokisa + 180f, renpatsu, gameObject, new Vector3(-1.5f - syaKyori * i, 1f - speedbekitai * i, 0f), spanbekitai, span, hani);
+                flame = ShotRyuseiOne(startFlame + (i + 5) * delay, waitFlame, muki + 180f, renpatsu, gameObject, new Vector3(-1.5f - yoko * i, 1f - tate * i, 0f), speedBairitsu, hani, tamaOokisa);
             }
         }
         else if (level == nomal)
