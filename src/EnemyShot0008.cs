@@ -105,7 +105,7 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
         int rr;
         float nowRotation = 90;
         float aimRotation;
-        float nowRotationAdd = 1.1f;
+        float speed = 1.1f;
         float r2 = 2.5f;
         Vector3 jikiPos = jiki.transform.position;
         for (int j = 0; j < 1; j++)
@@ -124,9 +124,9 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
                     rr = ma.RandomRange(-15, 15);
 
 
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), r2, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(-0.5f, 0.5f), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), r2, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(-0.5f, 0.5f), 1, 15, 1, 40);
                     aimRotation = ma.RandomRange(-20f, 20f);
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), r2, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(-0.5f, 0.5f), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), r2, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(-0.5f, 0.5f), 1, 15, 1, 40);
                    
                 }
                 flame = flame + 1;
@@ -148,7 +148,7 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
         float aimRotation;
         // Overwritten before first use by each sweep.
         float rx = 2.5f;
-        float nowRotationAdd = 0.4f;
+        float speed = 0.4f;
         float rnd = 0.2f;
         float rnd2 = 0.3f;
 
@@ -170,14 +170,14 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
 
                     enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null,
                         jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation), null, null, jikiPos, aimRotation,
-                        40 + rr, 60, nowRotationAdd + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
+                        40 + rr, 60, speed + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
 
                     aimRotation = ma.RandomRange(-20f, 20f);
-                    // Unlike the other shots in this method, this one draws its extra turn from
+                    // Unlike the other shots in this method, this one draws its extra speed from
                     // -rnd to rnd2 rather than rnd to rnd2.
                     enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null,
                         jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, (nowRotation + 180)), null, null, jikiPos,
-                        aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(-rnd, rnd2), 1, 15, 1, 40);
+                        aimRotation, 40 + rr, 60, speed + ma.RandomRange(-rnd, rnd2), 1, 15, 1, 40);
                 }
                 flame = flame + 1;
                 nowRotation += 18f;
@@ -197,10 +197,10 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
                     aimRotation = ma.RandomRange(-20f, 20f);
                     rr = ma.RandomRange(-15, 15);
 
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
 
                     aimRotation = ma.RandomRange(-20f, 20f);
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
                 }
                 flame += 1;
                 nowRotation += 9f;
@@ -220,10 +220,10 @@ public class EnemyShot0008 : MonoBehaviour, IEnemyShot
                     aimRotation = ma.RandomRange(-20f, 20f);
                     rr = ma.RandomRange(-15, 15);
 
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
 
                     aimRotation = ma.RandomRange(-20f, 20f);
-                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, nowRotationAdd + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
+                    enemyEnemy.FlameShotNWay_StartCoroutine(flame, 30, 1, 10, new Vector3(30, 30, 1), 1.0f, null, jikiPos + enemySpaceship.CirclePos(new Vector3(0, 0, 0), rx, nowRotation + 180), null, null, jikiPos, aimRotation, 40 + rr, 60, speed + ma.RandomRange(rnd, rnd2), 1, 15, 1, 40);
 
                 }
 
