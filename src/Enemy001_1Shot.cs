@@ -60,39 +60,39 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
     /// </summary>
     private int ShotA(int flame, int phase, GameObject shotFrom, GameObject jiki, int kanitenHoukou)
     {
-        float imageInadeDirectionJikihiAngle = 2.5f;
+        float speed = 2.5f;
         // The two side angles are exact negatives of each other. The mirrored volley group after
         // the centre lands symmetric to the first group.
-        float sumSecondDownAngleAdd = 60f;
-        float sumSecondDownAngleMinus = -60f;
-        int numberType;
+        float sideAngleAdd = 60f;
+        float sideAngleMinus = -60f;
+        int rensya;
         float addAngle;
         // Passed unchanged as the last argument of every volley. It is not used in the flame
         // arithmetic.
-        int fModInterval = 7;
-        int blockLineIdLower;
+        int delay = 7;
+        int roundGap;
         // Gap between consecutive volleys inside one group. A gap of fifteen frames separates the
         // groups.
-        int fModString = 3;
-        int fModNext = 15;
+        int shotGap = 3;
+        int groupGap = 15;
         // Any phase above 1, including values above 2 and negative ones, takes the last settings.
         // The loop below still fires only for phases 0 to 2.
         if (phase == 0)
         {
-            numberType = 1;
-            blockLineIdLower = 60;
+            rensya = 1;
+            roundGap = 60;
             addAngle = 5f;
         }
         else if (phase == 1)
         {
-            numberType = 1;
-            blockLineIdLower = 30;
+            rensya = 1;
+            roundGap = 30;
             addAngle = 10f;
         }
         else
         {
-            numberType = 3;
-            blockLineIdLower = 30;
+            rensya = 3;
+            roundGap = 30;
             addAngle = 15f;
         }
 
@@ -113,9 +113,9 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                     // and the volleys are three frames apart.
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 10,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 10,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -123,20 +123,20 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleAdd + 5f) * shotRotateDirection),
+                        ((sideAngleAdd + 5f) * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 20,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 20,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -144,20 +144,20 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        (sumSecondDownAngleAdd * shotRotateDirection),
+                        (sideAngleAdd * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 30,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 30,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -165,24 +165,24 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleAdd - 5f) * shotRotateDirection),
+                        ((sideAngleAdd - 5f) * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
                     // Pause between the first side group and the centre fan.
-                    flame += fModNext;
+                    flame += groupGap;
                     // Phase 0 centre fan: three volleys at +5, 0 and -5 degrees.
                     if (phase == 0)
                     {
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 40,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 40,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -192,18 +192,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             (addAngle * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 0f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 50,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 50,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -213,18 +213,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             (0f * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 10f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 10f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 60,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 60,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -234,13 +234,13 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             ((-1 * addAngle) * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 0f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                     }
                     // Phases 1 and 2 centre fan: four volleys at ±1.5 and ±0.5 times addAngle. In
                     // phase 1 that is ±15 and ±5 degrees. In phase 2 it is ±22.5 and ±7.5 degrees.
@@ -248,9 +248,9 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                     {
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 40,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 40,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -260,18 +260,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             ((1.5f * addAngle) * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 0f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 50,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 50,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -281,18 +281,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             ((0.5f * addAngle) * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 10f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 10f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 60,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 60,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -302,18 +302,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             ((-0.5f * addAngle) * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 0f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                         this.enemyEnemy.FlameShotNWay_StartCoroutine(
                             flame,
-                            imageInadeDirectionJikihi: 710,
-                            sumha: 5,
-                            indexColumn: 70,
+                            bulletSyurui: 710,
+                            bulletIro: 5,
+                            bulletOrder: 70,
                             new(40f, 40f, 1f),
                             1f,
                             shotFrom: this.gameObject,
@@ -323,23 +323,23 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                             new Vector3(0f, 0f, 0f),
                             ((-1.5f * addAngle) * shotRotateDirection),
                             frame: 10,
-                            nankai_awase: 40,
-                            imageInadeDirectionJikihiAngle,
-                            asiPlus: 1,
-                            kakudo: 0f,
-                            numberType,
-                            fModInterval);
-                        flame += fModString;
+                            reachMaxSpeedFlame: 40,
+                            speed,
+                            wayKazu: 1,
+                            wayHirosa: 0f,
+                            rensya,
+                            delay);
+                        flame += shotGap;
                     }
                     // Pause between the centre fan and the mirrored side group.
-                    flame += fModNext;
+                    flame += groupGap;
                     // Mirrored side group. The offsets are -55, -60 and -65 degrees times the turn
                     // sign.
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 110,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 110,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -347,20 +347,20 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleMinus + 5f) * shotRotateDirection),
+                        ((sideAngleMinus + 5f) * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 120,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 120,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -368,20 +368,20 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        (sumSecondDownAngleMinus * shotRotateDirection),
+                        (sideAngleMinus * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     this.enemyEnemy.FlameShotNWay_StartCoroutine(
                         flame,
-                        imageInadeDirectionJikihi: 710,
-                        sumha: 5,
-                        indexColumn: 130,
+                        bulletSyurui: 710,
+                        bulletIro: 5,
+                        bulletOrder: 130,
                         new(40f, 40f, 1f),
                         1f,
                         shotFrom: this.gameObject,
@@ -389,18 +389,18 @@ public class Enemy001_1Shot : MonoBehaviour, IEnemyShot
                         null,
                         jiki,
                         new Vector3(0f, 0f, 0f),
-                        ((sumSecondDownAngleMinus - 5f) * shotRotateDirection),
+                        ((sideAngleMinus - 5f) * shotRotateDirection),
                         frame: 10,
-                        nankai_awase: 40,
-                        imageInadeDirectionJikihiAngle,
-                        asiPlus: 1,
-                        kakudo: 10f,
-                        numberType,
-                        fModInterval);
-                    flame += fModString;
+                        reachMaxSpeedFlame: 40,
+                        speed,
+                        wayKazu: 1,
+                        wayHirosa: 10f,
+                        rensya,
+                        delay);
+                    flame += shotGap;
                     // Rest after each round. It is 60 frames in phase 0 and 30 in phases 1 and 2,
                     // which makes the later phases denser.
-                    flame += blockLineIdLower;
+                    flame += roundGap;
                 }
             }
         }
