@@ -485,14 +485,14 @@ public class Enemy : MonoBehaviour {
         direction.y *= yWariai;
         // Units per second for a 60 fps clock: a gap of 2 over 30 frames gives 2/30*60 = 4.
         // Anything above 100 is only logged, not clamped.
-        float speedMin = direction.magnitude / (endFlame - startFlame) * 60;
-        if (speedMin > 100)
+        float speed = direction.magnitude / (endFlame - startFlame) * 60;
+        if (speed > 100)
         {
-            Debug.Log("Enemys.MoveFlameToPositionCoroutine() speedが大きすぎます speed = " + speedMin);
+            Debug.Log("Enemys.MoveFlameToPositionCoroutine() speedが大きすぎます speed = " + speed);
             Debug.Log("startFlame = " + startFlame + " endFlame = " + endFlame);
             Debug.Log("移動元position = " + transform.position + " 移動先position = " + to);
         }
-        ChangeEnemyVelocity(direction.normalized * speedMin);
+        ChangeEnemyVelocity(direction.normalized * speed);
         yield return new WaitForFrame(endFlame - startFlame);
         MoveStop();
     }
@@ -506,8 +506,8 @@ public class Enemy : MonoBehaviour {
         direction.y *= yWariai;
         // Same per-second speed rule as MoveFlameToPositionCoroutine, with no check on the frame
         // span.
-        float speedMin = direction.magnitude / (endFlame - startFlame) * 60;
-        ChangeEnemyVelocity(direction.normalized * speedMin);
+        float speed = direction.magnitude / (endFlame - startFlame) * 60;
+        ChangeEnemyVelocity(direction.normalized * speed);
         yield return new WaitForFrame(endFlame - startFlame);
         MoveStop();
     }
@@ -1089,7 +1089,7 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
     public int ShotSurroundMyShip(int startFlame, int level, GameObject shotFrom, GameObject jiki)
     {
         int flame = startFlame;
-        float syaKyori = 2f, startKakudo = 0f, kyori = 40f;
+        float syaKyori = 2f, startKakudo = 0f, kakudo = 40f;
         Vector3 myPos = jiki.transform.position;
         if (level == easy)
         {
@@ -1106,22 +1106,22 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                     {
                         if (k % 3 == 1)
                         {
-                            kyori--;
+                            kakudo--;
                         }
                         else if (k % 3 == 2)
                         {
-                            kyori--;
+                            kakudo--;
                         }
                     }
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori), null,
+                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo), null,
                         jiki, new Vector3(0f, 0f, 0f), startKakudo,
                         60, 60, 2f, 1, 15f, 1, 40));
 
                     // A step of -88 degrees is 2 short of a quarter turn, so four bullets nearly
                     // square the circle and each group starts a little rotated from the last.
-                    kyori -= 88f;
+                    kakudo -= 88f;
                 }
 
                 // Three slow groups 30 frames apart, then seven 10 frames apart: 90 + 70 = 160
@@ -1140,10 +1140,10 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
         else if (level == nomal)
         {
             // Normal: four waves of 20 steps, with each step's pair placed 180 degrees apart.
-            // kyori advances 9 degrees a step, so one wave sweeps 180 degrees and the two sides
+            // kakudo advances 9 degrees a step, so one wave sweeps 180 degrees and the two sides
             // together cover the full circle. There are 200 frames of gap after each wave, 880 in
             // total.
-            kyori = 90f;
+            kakudo = 90f;
             for (int j = 0; j < 4; j++)
             {
                 for (int k = 0; k < 20; k++)
@@ -1157,25 +1157,25 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                         startKakudo = ma.RandomRange(-20f, 20f);
                         // Integer random offset of about ±15 on the 40-frame stop wait, so bullets
                         // in one ring start moving at different times.
-                        int nanzenn = ma.RandomRange(-15, 15);
+                        int stopFlameHensa = ma.RandomRange(-15, 15);
 
 
                         //弾を円に出現させてから、自機に向かわせる
                         StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori), null,
+                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo), null,
                             null, myPos, startKakudo,
-                            40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                            40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
 
                         startKakudo = ma.RandomRange(-20f, 20f);
                         //弾を円に出現させてから、自機に向かわせる
                         StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori + 180), null,
+                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo + 180), null,
                             null, myPos, startKakudo,
-                            40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                            40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
                     }
 
                     flame += 1;
-                    kyori += 9f;
+                    kakudo += 9f;
                 }
                 flame += 200;
             }
@@ -1186,7 +1186,7 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
             // opposite bullets: 10 steps of 18, 20 steps of 9, 30 steps of 6. The gaps between
             // them are 20 frames.
             syaKyori = 1f;
-            kyori = 90f;
+            kakudo = 90f;
             for (int k = 0; k < 10; k++)
             {
                 myPos = jiki.transform.position;
@@ -1194,31 +1194,31 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                 {
                     startKakudo = ma.RandomRange(-10f, 10f);
                     startKakudo = ma.RandomRange(-20f, 20f);
-                    int nanzenn = ma.RandomRange(-15, 15);
+                    int stopFlameHensa = ma.RandomRange(-15, 15);
 
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori), null,
+                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo), null,
                         null, myPos, startKakudo,
-                        40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                        40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
 
                     startKakudo = ma.RandomRange(-20f, 20f);
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori + 180), null,
+                        null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo + 180), null,
                         null, myPos, startKakudo,
-                        40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                        40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
                 }
 
                 flame += 2;
-                kyori += 18f;
+                kakudo += 18f;
             }
 
             flame += 20;
 
 
             syaKyori = 2f;
-            kyori = 90f;
+            kakudo = 90f;
             for (int k = 0; k < 20; k++)
             {
                 myPos = jiki.transform.position;
@@ -1226,31 +1226,31 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                 {
                     startKakudo = ma.RandomRange(-10f, 10f);
                     startKakudo = ma.RandomRange(-20f, 20f);
-                    int nanzenn = ma.RandomRange(-15, 15);
+                    int stopFlameHensa = ma.RandomRange(-15, 15);
 
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                           null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori), null,
+                           null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo), null,
                            null, myPos, startKakudo,
-                           40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                           40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
 
                     startKakudo = ma.RandomRange(-20f, 20f);
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori + 180), null,
+                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo + 180), null,
                             null, myPos, startKakudo,
-                            40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                            40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
                 }
 
                 flame += 2;
-                kyori += 9;
+                kakudo += 9;
             }
 
             flame += 20;
 
 
             syaKyori = 3f;
-            kyori = 90f;
+            kakudo = 90f;
             for (int k = 0; k < 30; k++)
             {
                 myPos = jiki.transform.position;
@@ -1258,24 +1258,24 @@ jiki, new Vector3(0f, 0f, 0f), 0f,
                 {
                     startKakudo = ma.RandomRange(-10f, 10f);
                     startKakudo = ma.RandomRange(-20f, 20f);
-                    int nanzenn = ma.RandomRange(-15, 15);
+                    int stopFlameHensa = ma.RandomRange(-15, 15);
 
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                           null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori), null,
+                           null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo), null,
                            null, myPos, startKakudo,
-                           40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                           40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
 
                     startKakudo = ma.RandomRange(-20f, 20f);
                     //弾を円に出現させてから、自機に向かわせる
                     StartCoroutine(FlameShotNWay(flame, 30, 1, 10, new Vector3(30f, 30f, 1f), 1f,
-                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kyori + 180), null,
+                            null, myPos + spaceship.CirclePos(new Vector3(0f, 0f, 0f), syaKyori, kakudo + 180), null,
                             null, myPos, startKakudo,
-                            40 + nanzenn, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
+                            40 + stopFlameHensa, 60, 1.3f + ma.RandomRange(-0.5f, 0.5f), 1, 15f, 1, 40));
                 }
 
                 flame += 1;
-                kyori += 6;
+                kakudo += 6;
             }
         }
 
