@@ -409,7 +409,6 @@ public class EnemyShotPractice : MonoBehaviour
                     null, calangle, null, new Vector3(0, 0, 0), 0, 0, 30, seinijibunnhankei, bunkatsu, houkou, 1, 30);
                 flame = flame + wait;
             }
-            flame = flame;
             calangle -= spself;
         }
         flame = flame + 25;
@@ -432,7 +431,6 @@ public class EnemyShotPractice : MonoBehaviour
                     null, calangle, null, new Vector3(0, 0, 0), 0, 0, 30, seinijibunnhankei, bunkatsu, houkou, 1, 30);
                 flame = flame + wait;
             }
-            flame = flame;
             calangle += spself;
         }
         return flame;
